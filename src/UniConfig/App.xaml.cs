@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace UniConfig
+{
+    /// <summary>
+    /// App
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+}
