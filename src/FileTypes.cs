@@ -3,6 +3,6 @@ namespace Miviro.UniConfig {
   /// Configuration file formats accepted by Load and SaveConfiguration.
   /// </summary>
   public enum FileTypes {
-    TXT, BIN
+    TXT, BIN, CFG
   }
 }

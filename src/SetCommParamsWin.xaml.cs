@@ -27,7 +27,7 @@ namespace Miviro.UniConfig
             }
 
             this.SerialCOMPorts = orderedPorts.Values.ToList();
-            this.SupportedBaudRates = GlobalEnums.Enums.SupportedBaudRates;
+            this.SupportedBaudRates = Enums.SupportedBaudRates;
             this.DefaultFlashFwCommunicationDelayMS = defaultFlashFwCommunicationDelayMS;
 
             this.InitializeComponent();

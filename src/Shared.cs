@@ -100,7 +100,7 @@ namespace Miviro.UniConfig
             return rv;
         }
 
-        public static byte CRCByIndex(byte[] data, int index, int maxIndex = 0)
+        public static byte CRCByIndex(byte[] data, int index = 0, int maxIndex = 0)
         {
             byte num = 0;
             if (data != null && data.Length > 0)
@@ -131,7 +131,7 @@ namespace Miviro.UniConfig
 
         #region MDT
 
-        public static string ConvertToCharFromByteArray(byte[] data)
+        public static string ConvertToCharFromByteArray(this byte[] data)
         {
             string Result = string.Empty;
             char Value;
@@ -149,7 +149,7 @@ namespace Miviro.UniConfig
             return Result;
         }
 
-        public static string ConvertToDecFromByteArray(byte[] data, bool isIP)
+        public static string ConvertToDecFromByteArray(this byte[] data, bool isIP = false)
         {
             string Result = string.Empty;
 
@@ -169,7 +169,7 @@ namespace Miviro.UniConfig
             return Result;
         }
 
-        public static string HexToBinary(string hexvalue)
+        public static string HexToBinary(this string hexvalue)
         {
             return Convert.ToString(Convert.ToInt32(hexvalue, 16), 2);
         }
@@ -179,7 +179,7 @@ namespace Miviro.UniConfig
             return BitConverter.ToString(b).Replace("-", "");
         }
 
-        public static byte[] HexNumStringToByteArray(string hex)
+        public static byte[] HexNumStringToByteArray(this string hex)
         {
             int NumberChars = hex.Length;
             byte[] bytes = new byte[NumberChars / 2];
@@ -196,26 +196,26 @@ namespace Miviro.UniConfig
             return hex.ToString();
         }
 
-        public static bool IsValidCode(string code)
+        public static bool IsValidCode(this string code)
         {
             var regex = new System.Text.RegularExpressions.Regex(@"[^0-9|^A]+");
             return !regex.IsMatch(code);
         }
 
-        public static bool IsValidCodeHex(string code)
+        public static bool IsValidCodeHex(this string code)
         {
             var regex = new System.Text.RegularExpressions.Regex(@"[^0-9|^A-F]+");
             return !regex.IsMatch(code);
         }
 
-        public static byte[] SubArray(byte[] buffer, int start, int length)
+        public static byte[] SubArray(this byte[] buffer, int start, int length)
         {
             var b_buffer = new byte[length];
             System.Array.Copy(buffer, start, b_buffer, 0, length);
             return b_buffer;
         }
 
-        public static bool isExistCharInString(string str, char ch)
+        public static bool isExistCharInString(this string str, char ch)
         {
             return ((str.IndexOf(ch)) == -1) ? false : true;
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Data;
 using Miviro.UniConfig.Properties;
-using com.obdevan.SerialCommunication;
 
 namespace Miviro.UniConfig.Converters {
     /// <summary>
