@@ -127,7 +127,7 @@ namespace Miviro.UniConfig
 
         public static readonly DependencyProperty IsLockedDevProperty =
             DependencyProperty.Register("IsLockedDev", typeof(bool), typeof(MainWindow),
-            new PropertyMetadata(false));
+            new PropertyMetadata(true));
 
         public bool IsLockedDev
         {
@@ -140,7 +140,7 @@ namespace Miviro.UniConfig
 
         public static readonly DependencyProperty IsLockedCommProperty =
             DependencyProperty.Register("IsLockedComm", typeof(bool), typeof(MainWindow),
-            new PropertyMetadata(false));
+            new PropertyMetadata(true));
 
         public bool IsLockedComm
         {
@@ -675,6 +675,25 @@ namespace Miviro.UniConfig
         private void HelpCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             GenerateDeviceHelp();
+        }
+
+        /// <summary>
+        /// Shows the selected device's name and every command with its key gestures.
+        /// </summary>
+        private void GenerateDeviceHelp()
+        {
+            String help = Enums.DeviceTypeInfo.GetInfo(SelectedDevice) + Environment.NewLine + Environment.NewLine;
+            foreach (FieldInfo field in typeof(CustomCommands).GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                RoutedUICommand command = (RoutedUICommand)field.GetValue(null);
+                List<String> gestures = new List<String>();
+                foreach (KeyGesture gesture in command.InputGestures)
+                {
+                    gestures.Add(gesture.GetDisplayStringForCulture(System.Globalization.CultureInfo.CurrentCulture));
+                }
+                help += command.Text + ": " + String.Join(", ", gestures) + Environment.NewLine;
+            }
+            MessageBoxWpf.Show(help, "Nápověda", WPFMessageBoxButtons.OK, WPFMessageBoxImage.Information, WPFMessageBoxResult.Ok, GetWindow(this), true);
         }
 
 
