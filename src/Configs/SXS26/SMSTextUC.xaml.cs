@@ -139,24 +139,24 @@ namespace Miviro.UniConfig.Configs.SXS26
         {
             if (checkbox != null && checkbox.Tag != null)
             {
-                UniConfig.Configs.SXS26.Enums.CIDMessageEnum id;
+                Enums.CIDMessageEnum id;
 
-                id = (UniConfig.Configs.SXS26.Enums.CIDMessageEnum)checkbox.Tag;
+                id = (Enums.CIDMessageEnum)checkbox.Tag;
                 switch (id)
                 {
-                    case UniConfig.Configs.SXS26.Enums.CIDMessageEnum.ActivationInput:
+                    case Enums.CIDMessageEnum.ActivationInput:
                         this.isActivationInputChecked = check;
                         // Equivalent to "check || isDeactivationInputChecked": the inputs list
                         // stays enabled while either input message is checked.
                         this.lbInputs.IsEnabled = !check && this.isDeactivationInputChecked ? true : check;
                         break;
 
-                    case UniConfig.Configs.SXS26.Enums.CIDMessageEnum.DeaktivationInput:
+                    case Enums.CIDMessageEnum.DeaktivationInput:
                         this.isDeactivationInputChecked = check;
                         this.lbInputs.IsEnabled = !check && this.isActivationInputChecked ? true : check;
                         break;
 
-                    case UniConfig.Configs.SXS26.Enums.CIDMessageEnum.CIDMessages:
+                    case Enums.CIDMessageEnum.CIDMessages:
                         this.isCIDMessage = check;
                         bool showCIDMessageTab = check;
                         // The scan runs only when exactly 8 contacts exist. Otherwise the tab

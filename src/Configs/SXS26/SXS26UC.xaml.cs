@@ -78,9 +78,9 @@ namespace Miviro.UniConfig.Configs.SXS26
                 // compare against it even when it is rejected below.
                 NewTransmissionPathBackup1 = transmissionPath.Key;
 
-                // Other is exempt from the duplicate check, so several slots may hold it at once;
+                // Unknown is exempt from the duplicate check, so several slots may hold it at once;
                 // any other path may appear in only one of Main, Backup1 or Backup2.
-                if (transmissionPath.Key != Enums.TransmissionPathEnum.Other && (transmissionPath.Key == NewTransmissionPathMain || transmissionPath.Key == NewTransmissionPathBackup2))
+                if (transmissionPath.Key != Enums.TransmissionPathEnum.Unknown && (transmissionPath.Key == NewTransmissionPathMain || transmissionPath.Key == NewTransmissionPathBackup2))
                 {
                     ShowTransmissionPathWarningMessage(sender, transmissionPath.Key);
                     return;
@@ -96,7 +96,7 @@ namespace Miviro.UniConfig.Configs.SXS26
                 KeyValuePair<Enums.TransmissionPathEnum, string> transmissionPath = (KeyValuePair<Enums.TransmissionPathEnum, string>)e.AddedItems[0];
                 NewTransmissionPathMain = transmissionPath.Key;
 
-                if (transmissionPath.Key != Enums.TransmissionPathEnum.Other && (transmissionPath.Key == NewTransmissionPathBackup1 || transmissionPath.Key == NewTransmissionPathBackup2 ))
+                if (transmissionPath.Key != Enums.TransmissionPathEnum.Unknown && (transmissionPath.Key == NewTransmissionPathBackup1 || transmissionPath.Key == NewTransmissionPathBackup2 ))
                 {
                     ShowTransmissionPathWarningMessage(sender, transmissionPath.Key);
                     return;
@@ -112,7 +112,7 @@ namespace Miviro.UniConfig.Configs.SXS26
                 KeyValuePair<Enums.TransmissionPathEnum, string> transmissionPath = (KeyValuePair<Enums.TransmissionPathEnum, string>)e.AddedItems[0];
                 NewTransmissionPathBackup2 = transmissionPath.Key;
 
-                if (transmissionPath.Key != Enums.TransmissionPathEnum.Other && (transmissionPath.Key == NewTransmissionPathMain || transmissionPath.Key == NewTransmissionPathBackup1))
+                if (transmissionPath.Key != Enums.TransmissionPathEnum.Unknown && (transmissionPath.Key == NewTransmissionPathMain || transmissionPath.Key == NewTransmissionPathBackup1))
                 {
                     ShowTransmissionPathWarningMessage(sender, transmissionPath.Key);
                 }

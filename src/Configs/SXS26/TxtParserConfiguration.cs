@@ -1639,7 +1639,7 @@ namespace Miviro.UniConfig.Configs.SXS26
         /// </summary>
         /// <param name="fs"></param>
         /// <returns></returns>
-        public static bool SaveConfiguration(System.IO.FileStream fs)
+        public static bool SaveConfiguration(System.IO.Stream fs)
         {
             // Written in code page 1250, which writes no byte order mark, so LoadConfiguration
             // falls back to the same code page. Disposing the writer also closes fs. Each line is
