@@ -562,10 +562,10 @@ namespace Miviro.UniConfig.Configs.SXS26
             if (DeviceConnected)
             {
                 // 'ser' is the index of the parameter passed to GenerateCfgProperty. A normal
-                // upload starts at 0. SetSerNum makes it start at 1000, so the generator is asked
+                // upload starts at 1. SetSerNum makes it start at 1000, so the generator is asked
                 // for the serial-number entries instead of the full list. 'setSerNum' is reset at
                 // once, so the next upload is a normal one again.
-                int ser = 0;
+                int ser = 1;
                 if (setSerNum > 0)
                 {
                     ser = setSerNum;

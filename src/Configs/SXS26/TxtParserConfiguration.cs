@@ -293,8 +293,8 @@ namespace Miviro.UniConfig.Configs.SXS26
                         // The value must be exactly eight digits. Position 0 must be 8. Positions
                         // 1 to 3 are the EZS, CRYPTED and CENTRAL flags. Positions 4 to 7, each 0
                         // to 3, go in reverse order: backup path 2, backup path 1, main path,
-                        // connection. For example, "81010123" sets EZS and CENTRAL, leaves CRYPTED
-                        // as it was, and gives backup2 0, backup1 1, main 2 and connection 3.
+                        // connection. For example, "81010123" sets EZS and CENTRAL, clears
+                        // CRYPTED, and gives backup2 0, backup1 1, main 2 and connection 3.
                         if (values.Length == 8)
                         {
                             #region Modifications
@@ -316,16 +316,14 @@ namespace Miviro.UniConfig.Configs.SXS26
                                         }
                                         break;
                                     case 1:
-                                        // A 1 sets the flag. Any other digit leaves it as it was
-                                        // and never clears it, so loading over an existing
-                                        // configuration can only turn these flags on.
-                                        if (n == 1) SXS26Configuration.Instance.EZS = true;
+                                        // A 1 sets the flag, any other digit clears it.
+                                        SXS26Configuration.Instance.EZS = n == 1;
                                         break;
                                     case 2:
-                                        if (n == 1) SXS26Configuration.Instance.CRYPTED = true;
+                                        SXS26Configuration.Instance.CRYPTED = n == 1;
                                         break;
                                     case 3:
-                                        if (n == 1) SXS26Configuration.Instance.CENTRAL = true;
+                                        SXS26Configuration.Instance.CENTRAL = n == 1;
                                         break;
                                     case 4:
                                         if(n>=0 && n < 4) SXS26Configuration.Instance.SelectedPathBackup2 = n;
@@ -772,10 +770,10 @@ namespace Miviro.UniConfig.Configs.SXS26
                             {
                                 // A leading '#' sets NOSENDINFO and is removed before the number
                                 // is read. For example, "#24" gives NOSENDINFO true and TEST 24.
-                                // NOSENDINFO is never cleared here.
                                 values = values.Substring(1, values.Length - 1).TrimStart(' ').Trim();
                                 SXS26Configuration.Instance.NOSENDINFO = true;
                             }
+                            else SXS26Configuration.Instance.NOSENDINFO = false;
 
 
                             // When the rest is not a number, TEST keeps its value and the line
@@ -1587,6 +1585,8 @@ namespace Miviro.UniConfig.Configs.SXS26
                         {
                             if (SXS26Configuration.Instance.Contacts != null && SXS26Configuration.Instance.Contacts.Count == 8)
                             {
+                                foreach (Contacts contact in SXS26Configuration.Instance.Contacts)
+                                    contact.SendState = false;
                                 for (int i = 0; i < values.Length; i++)
                                 {
                                     char ch = values[i];
@@ -1598,10 +1598,8 @@ namespace Miviro.UniConfig.Configs.SXS26
                                     int.TryParse(ch.ToString(), out iChar);
                                     if (iChar <= 8 && iChar > 0)
                                     {
-                                        // Digits 1 to 8 pick Contacts[0] to Contacts[7]. This only
-                                        // ever sets SendState to true. A contact missing from the
-                                        // value keeps whatever SendState it already had, and an
-                                        // empty value changes nothing.
+                                        // Digits 1 to 8 pick Contacts[0] to Contacts[7]; a contact
+                                        // missing from the value has been cleared above.
                                         SXS26Configuration.Instance.Contacts[iChar - 1].SendState = true;
                                     }
                                     else if (iChar == 0)
@@ -1643,9 +1641,8 @@ namespace Miviro.UniConfig.Configs.SXS26
         {
             // Written in code page 1250, which writes no byte order mark, so LoadConfiguration
             // falls back to the same code page. Disposing the writer also closes fs. Each line is
-            // "KEY: value" so the reader's first-colon split finds the key. LANNETMASK is joined
-            // to the string through the enum's ToString, which writes a member name, not a number,
-            // whenever the value is a defined member.
+            // "KEY: value" so the reader's first-colon split finds the key. LANNETMASK is written
+            // as its number.
             using (StreamWriter sw = new StreamWriter(fs, Encoding.GetEncoding(1250)))
             {
                 //VERZE
@@ -1677,7 +1674,7 @@ namespace Miviro.UniConfig.Configs.SXS26
                 //IDCISLO
                 sw.WriteLine("IDCISLO" + ": " + SXS26Configuration.Instance.IDCISLO);
                 //LANNETMASK
-                sw.WriteLine("LANNETMASK" + ": " + SXS26Configuration.Instance.LANNETMASK);
+                sw.WriteLine("LANNETMASK" + ": " + (int)SXS26Configuration.Instance.LANNETMASK);
                 //LANZTRATA
                 sw.WriteLine("LANZTRATA" + ": " + SXS26Configuration.Instance.LANZTRATA);
                 //APN
@@ -1914,9 +1911,8 @@ namespace Miviro.UniConfig.Configs.SXS26
                     break;
                 case 14:
                     {
-                        // The enum is written through ToString, so a defined value appears as its
-                        // member name.
-                        result = ("LANNETMASK") + " " + "\"" + SXS26Configuration.Instance.LANNETMASK + "\"";
+                        // The enum is written as its number, as the reader expects.
+                        result = ("LANNETMASK") + " " + "\"" + (int)SXS26Configuration.Instance.LANNETMASK + "\"";
                     }
                     break;
                 case 15:
