@@ -1,13 +1,14 @@
 using System;
 using System.IO;
 using System.Windows;
-using Miviro.UniConfig.Shared;
+using static Miviro.UniConfig.Shared;
 using System.Text;
 using System.Net;
-using Miviro.UniConfig.Enums;
+using static Miviro.UniConfig.Enums;
 
 namespace Miviro.UniConfig.Configs.SXS26new
 {
+    using Shared = Miviro.UniConfig;
     /// <summary>
     /// Converts SXS26new settings between the singleton SXS26newConfiguration.Instance and a fixed
     /// 1792-byte image. The image has 1517 bytes of fields, zero fill after them, and an optional

@@ -2,8 +2,7 @@ using System.IO.Ports;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Miviro.ModificationsRecords;
-using Miviro.UniConfig.Enums;
+using static Miviro.UniConfig.Enums;
 
 namespace Miviro.UniConfig.Configs.SXS26new
 {

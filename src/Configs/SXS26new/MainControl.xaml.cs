@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using Miviro.UniConfig.Enums;
+using static Miviro.UniConfig.Enums;
 
 namespace Miviro.UniConfig.Configs.SXS26new
 {

@@ -1,7 +1,4 @@
-using System.Ext;
-using Miviro.Controls.Extensions;
-using Miviro.ModificationsRecords;
-using Miviro.UniConfig.Enums;
+using static Miviro.UniConfig.Enums;
 
 namespace Miviro.UniConfig.Configs.SXS26new
 {

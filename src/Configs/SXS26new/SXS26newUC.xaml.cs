@@ -110,7 +110,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                 // SelectionChanged again and overwrites it with the first item's key.
                 NewTransmissionPathBackup1 = transPath.Key;
                 // If new path is different that "None".
-                if (transPath.Key != Enums.TransmissionPathEnum.NoPath)
+                if (transPath.Key != Enums.TransmissionPathEnum.Unknown)
                 {
                     // If selected path was used before.
                     if (transPath.Key == NewTransmissionPathMain || transPath.Key == NewTransmissionPathBackup2)
@@ -136,7 +136,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                 // them.
                 NewTransmissionPathMain = transPath.Key;
                 // If new path is different that "None".
-                if (transPath.Key != Enums.TransmissionPathEnum.NoPath)
+                if (transPath.Key != Enums.TransmissionPathEnum.Unknown)
                 {
                     // If selected path was used before.
                     if (transPath.Key == NewTransmissionPathBackup1 || transPath.Key == NewTransmissionPathBackup2)
@@ -158,7 +158,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                 // The key is stored before the check, just as for the other two combos.
                 NewTransmissionPathBackup2 = transPath.Key;
                 // If new path is different that "None".
-                if (transPath.Key != Enums.TransmissionPathEnum.NoPath)
+                if (transPath.Key != Enums.TransmissionPathEnum.Unknown)
                 {
                     // If selected path was used before.
                     if (transPath.Key == NewTransmissionPathMain || transPath.Key == NewTransmissionPathBackup1)
