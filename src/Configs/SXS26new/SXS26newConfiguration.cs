@@ -556,6 +556,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
             else
             {
                 this.Log += "Chyba při vytvoření binární konfigurace pro následné uložení do zařízení";
+                this.DeviceConnected = false;
             }
         }
 

@@ -250,7 +250,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                         break;
                     case "MODIFIKACE":
                         {
-                            // MODIFIKACE must be exactly eight digits. Position 0 must be 8 and
+                            // MODIFIKACE must be exactly eight digits. Position 0 must be 8 or 9 and
                             // positions 1–3 are flags. Positions 4–7 are each 0–3 and fill the
                             // paths in reverse order. Example: "81102103" sets EZS and CRYPTED,
                             // SelectedPathBackup2 = 2, SelectedPathBackup1 = 1, SelectedPathMain =
@@ -267,8 +267,8 @@ namespace Miviro.UniConfig.Configs.SXS26new
                                     {
                                         switch (i)
                                         {
-                                            case 0: // ekonomicky limit 8 (ekonomicky rezim s centralou)
-                                                if (ic != 8)
+                                            case 0: // ekonomicky limit 8 (ekonomicky rezim s centralou), 9 as this device writes it
+                                                if (ic != 8 && ic != 9)
                                                     return false;
                                                 break;
 
@@ -1333,7 +1333,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                 // value may contain further colons. A +DIN/+VYSTUP name may not, because it sits
                 // in the key part and would be cut at that colon.
                 sw.WriteLine("VERZE" + ": " + SXS26newConfiguration.Instance.VERZE);
-                // The reader accepts this only as exactly eight digits starting with 8.
+                // The reader accepts this only as exactly eight digits starting with 8 or 9.
                 sw.WriteLine("MODIFIKACE" + ": " + Configs.SXS26new.ParserExtension.GetModification());
 
                 sw.WriteLine("PIN" + ": " + SXS26newConfiguration.Instance.PIN);
@@ -1353,7 +1353,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                 sw.WriteLine("LANZALUDRZ" + ": " + SXS26newConfiguration.Instance.LANZALUDRZ);
 
                 sw.WriteLine("IDCISLO" + ": " + SXS26newConfiguration.Instance.IDCISLO);
-                sw.WriteLine("LANNETMASK" + ": " + SXS26newConfiguration.Instance.LANNETMASK);
+                sw.WriteLine("LANNETMASK" + ": " + (int)SXS26newConfiguration.Instance.LANNETMASK);
                 sw.WriteLine("LANZTRATA" + ": " + SXS26newConfiguration.Instance.LANZTRATA);
 
                 sw.WriteLine("APN" + ": " + SXS26newConfiguration.Instance.APN);
