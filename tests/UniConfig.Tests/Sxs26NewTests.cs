@@ -218,11 +218,15 @@ namespace UniConfig.Tests
         }
 
         [Fact]
-        public void UploadReleasesTheDeviceWhenTheImageCannotBeBuilt()
+        public void UploadAndFlashReleaseTheDeviceWhenTheyCannotStart()
         {
             c.Inputs[0].State = 2;
             c.Upload();
             Assert.Contains("Chyba při vytvoření binární konfigurace", c.Log);
+            Assert.False(c.DeviceConnected);
+            c.Comm = "/nonexistent/port";
+            c.Flash(new MemoryStream(new byte[300]));
+            Assert.Contains("Nepodařilo se otevřít port /nonexistent/port", c.Log);
             Assert.False(c.DeviceConnected);
         }
     }

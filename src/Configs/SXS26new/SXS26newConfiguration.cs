@@ -780,6 +780,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
             else
             {
                 this.Log += "Nepodařilo se otevřít port " + this.Comm + Environment.NewLine;
+                this.DeviceConnected = false;
             }
         }
 
