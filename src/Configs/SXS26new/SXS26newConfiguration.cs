@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using Miviro.UniConfig.Configs;
+using static Miviro.UniConfig.Enums;
 
 namespace Miviro.UniConfig.Configs.SXS26new
 {
@@ -555,6 +556,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
             else
             {
                 this.Log += "Chyba při vytvoření binární konfigurace pro následné uložení do zařízení";
+                this.DeviceConnected = false;
             }
         }
 
@@ -778,6 +780,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
             else
             {
                 this.Log += "Nepodařilo se otevřít port " + this.Comm + Environment.NewLine;
+                this.DeviceConnected = false;
             }
         }
 
