@@ -1,7 +1,5 @@
-using Miviro.UniConfig.Enums;
 using System;
 using System.ComponentModel;
-using Miviro.UniConfig.Helpers;
 using System.Windows;
 using System.Windows.Controls;
 using Miviro.UniConfig.Properties;

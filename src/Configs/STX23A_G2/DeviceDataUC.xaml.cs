@@ -1,4 +1,3 @@
-using Miviro.UniConfig.Helpers;
 using Miviro.UniConfig.Properties;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,4 @@
 using Miviro.UniConfig.Properties;
-using Miviro.UniConfig.Helpers;
 using System;
 using System.Text.RegularExpressions;
 using System.Windows;

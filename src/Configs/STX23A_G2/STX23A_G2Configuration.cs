@@ -1,5 +1,4 @@
-using Miviro.UniConfig.Enums;
-using Miviro.UniConfig.Tools;
+using static Miviro.UniConfig.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -21,7 +20,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
     /// reads, writes and firmware flashing on background threads; these set bound properties, and
     /// OnPropertyChanged moves the notifications to the UI thread.
     /// </summary>
-    public sealed class STX23A_G2Configuration : INotifyPropertyChanged, IConfig
+    public class STX23A_G2Configuration : INotifyPropertyChanged, IConfig
     {
         /// <summary>
         /// Lazily created singleton. The second null check inside the lock stops two threads that
@@ -89,7 +88,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
         /// CreateDefaultValues(true) builds the inputs, channels and phone-number collections that
         /// Clear, the parser and the image builder index into.
         /// </summary>
-        private STX23A_G2Configuration()
+        protected STX23A_G2Configuration()
         {
             CreateDefaultValues(true);
         }

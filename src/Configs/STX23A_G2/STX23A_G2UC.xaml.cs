@@ -62,7 +62,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
         }
 
         /// <summary>
-        /// Main and backup must never name the same path, though both may be NONE. If main takes
+        /// Main and backup must never name the same path, though both may be Unknown (off). If main takes
         /// the backup's path, backup is reset to its first item, and that reset raises
         /// cbBackup_SelectionChanged.
         /// </summary>
@@ -74,13 +74,13 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
                 // type throws InvalidCastException.
                 Enums.STXTransmissionPathEnumG2 selValue = ((KeyValuePair<Enums.STXTransmissionPathEnumG2, string>)e.AddedItems[0]).Key;
                 NewTransmissionPathMain = selValue;
-                if (selValue != Enums.STXTransmissionPathEnumG2.NONE && selValue == NewTransmissionPathBackup)
+                if (selValue != Enums.STXTransmissionPathEnumG2.Unknown && selValue == NewTransmissionPathBackup)
                 {
                     cbBackup.SelectedItem = cbBackup.Items[0];
                     return;
                 }
             }
-            Enums.STXTransmissionPathEnumG2 curVal = Configuration.SelectedPathMain;
+            Enums.STXTransmissionPathEnumG2 curVal = (Enums.STXTransmissionPathEnumG2)Configuration.SelectedPathMain;
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
             {
                 Enums.STXTransmissionPathEnumG2 selValue = ((KeyValuePair<Enums.STXTransmissionPathEnumG2, string>)e.AddedItems[0]).Key;
                 NewTransmissionPathBackup = selValue;
-                if (selValue != Enums.STXTransmissionPathEnumG2.NONE && selValue == NewTransmissionPathMain)
+                if (selValue != Enums.STXTransmissionPathEnumG2.Unknown && selValue == NewTransmissionPathMain)
                 {
                     SetDefaultTransmissionPath(sender);
                     return;
