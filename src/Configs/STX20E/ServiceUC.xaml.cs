@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using WPFMessageBox;
 
 namespace Miviro.UniConfig.Configs.STX20E
 {
@@ -53,6 +52,7 @@ namespace Miviro.UniConfig.Configs.STX20E
 
         private void SaveSerNumClick(object sender, RoutedEventArgs e)
         {
+            Configuration.SaveDeviceData();
         }
 
         private void ClearLogClick(object sender, RoutedEventArgs e)

@@ -1684,7 +1684,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
         /// 157–166 remaining options; 254–255 checksum. PrepareCfgData writes the same layout, so
         /// the two must change together.
         /// </summary>
-        private bool ParseConfigData(List<byte> dev)
+        protected virtual bool ParseConfigData(List<byte> dev)
         {
             try
             {
@@ -1961,7 +1961,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
         /// including 164 and 167–253. The list always has 256 entries, even if an exception stops
         /// filling it early.
         /// </summary>
-        private List<byte> PrepareCfgData()
+        protected virtual List<byte> PrepareCfgData()
         {
             List<byte> dev = new List<byte>(256);
             for (int i = 0; i < 256; i++)
@@ -3337,7 +3337,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
         /// waits until the UI thread has run the handler. Other handlers run on the calling thread.
         /// This is what lets the receive, resend and flash threads set bound properties.
         /// </summary>
-        private void OnPropertyChanged(string propName)
+        protected void OnPropertyChanged(string propName)
         {
             if (this.PropertyChanged != null)
             {
