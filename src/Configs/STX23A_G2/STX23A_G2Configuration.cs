@@ -1,5 +1,4 @@
-using Miviro.UniConfig.Enums;
-using Miviro.UniConfig.Tools;
+using static Miviro.UniConfig.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -21,7 +20,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
     /// reads, writes and firmware flashing on background threads; these set bound properties, and
     /// OnPropertyChanged moves the notifications to the UI thread.
     /// </summary>
-    public sealed class STX23A_G2Configuration : INotifyPropertyChanged, IConfig
+    public class STX23A_G2Configuration : INotifyPropertyChanged, IConfig
     {
         /// <summary>
         /// Lazily created singleton. The second null check inside the lock stops two threads that
@@ -89,7 +88,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
         /// CreateDefaultValues(true) builds the inputs, channels and phone-number collections that
         /// Clear, the parser and the image builder index into.
         /// </summary>
-        private STX23A_G2Configuration()
+        protected STX23A_G2Configuration()
         {
             CreateDefaultValues(true);
         }
@@ -1685,7 +1684,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
         /// 157–166 remaining options; 254–255 checksum. PrepareCfgData writes the same layout, so
         /// the two must change together.
         /// </summary>
-        private bool ParseConfigData(List<byte> dev)
+        protected virtual bool ParseConfigData(List<byte> dev)
         {
             try
             {
@@ -1962,7 +1961,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
         /// including 164 and 167–253. The list always has 256 entries, even if an exception stops
         /// filling it early.
         /// </summary>
-        private List<byte> PrepareCfgData()
+        protected virtual List<byte> PrepareCfgData()
         {
             List<byte> dev = new List<byte>(256);
             for (int i = 0; i < 256; i++)
@@ -3338,7 +3337,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
         /// waits until the UI thread has run the handler. Other handlers run on the calling thread.
         /// This is what lets the receive, resend and flash threads set bound properties.
         /// </summary>
-        private void OnPropertyChanged(string propName)
+        protected void OnPropertyChanged(string propName)
         {
             if (this.PropertyChanged != null)
             {
