@@ -1,9 +1,10 @@
 using System;
 using System.IO;
 using System.Text;
-using Miviro.UniConfig.Configs.JANUS.Shared;
+using static Miviro.UniConfig.Shared;
+using StringExtentions = Miviro.UniConfig.Shared;
 using System.Net;
-using Miviro.UniConfig.Configs.JANUS.Enums;
+using static Miviro.UniConfig.Enums;
 
 namespace Miviro.UniConfig.Configs.JANUS
 {

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows;
 
-using Miviro.UniConfig.Configs.JANUS.JANUSConfigurationClasses;
 
 namespace Miviro.UniConfig.Configs.JANUS
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Miviro.UniConfig.Configs.JANUS.Enums;
+using static Miviro.UniConfig.Enums;
 using Miviro.UniConfig.Properties;
 
 namespace Miviro.UniConfig.Configs.JANUS
@@ -58,9 +58,9 @@ namespace Miviro.UniConfig.Configs.JANUS
                 var transmissionPath = ((System.Collections.Generic.KeyValuePair<JANUSTransmissionPathEnum, string>)(e.AddedItems[0])).Key;
                 NewTransmissionPathBackup1 = transmissionPath;
 
-                // VypnuteNevyhodnotit is exempt from the duplicate check, so several routes may
+                // Unknown is exempt from the duplicate check, so several routes may
                 // hold it at once.
-                if (transmissionPath != JANUSTransmissionPathEnum.VypnuteNevyhodnotit)
+                if (transmissionPath != JANUSTransmissionPathEnum.Unknown)
                 {
                     // When this route repeats the main or second backup route, the box is reset
                     // and the method returns. The tab refresh then happens in the nested
@@ -88,9 +88,9 @@ namespace Miviro.UniConfig.Configs.JANUS
                 var transmissionPath = ((System.Collections.Generic.KeyValuePair<JANUSTransmissionPathEnum, string>)(e.AddedItems[0])).Key;
                 NewTransmissionPathMain = transmissionPath;
 
-                // VypnuteNevyhodnotit may repeat across routes. Any other value must differ from
+                // Unknown may repeat across routes. Any other value must differ from
                 // both backup routes.
-                if (transmissionPath != JANUSTransmissionPathEnum.VypnuteNevyhodnotit)
+                if (transmissionPath != JANUSTransmissionPathEnum.Unknown)
                 {
                     if (transmissionPath == NewTransmissionPathBackup1 ||
                         transmissionPath == NewTransmissionPathBackup2)
@@ -113,7 +113,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                 var transmissionPath = ((System.Collections.Generic.KeyValuePair<JANUSTransmissionPathEnum, string>)(e.AddedItems[0])).Key;
                 NewTransmissionPathBackup2 = transmissionPath;
 
-                if (transmissionPath != JANUSTransmissionPathEnum.VypnuteNevyhodnotit)
+                if (transmissionPath != JANUSTransmissionPathEnum.Unknown)
                 {
                     // This box is reset on a duplicate like the others, but the tabs are still
                     // refreshed here with the duplicate value stored.

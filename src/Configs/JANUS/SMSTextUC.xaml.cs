@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Miviro.UniConfig.Utils;
 using System.Windows.Threading;
 
 namespace Miviro.UniConfig.Configs.JANUS
