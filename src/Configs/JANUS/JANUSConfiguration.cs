@@ -474,9 +474,8 @@ namespace Miviro.UniConfig.Configs.JANUS
 					counter += pageSize;
 				}
 				lastPageLength = binFile.Length;
-				// The tail is added only when at least two bytes remain, so a trailing remainder
-				// of one byte is not sent.
-				if (counter < lastPageLength - 1)
+				// The tail is added whenever bytes remain, a single byte included.
+				if (counter < lastPageLength)
 				{
 					AddPartToList(Shared.SubArray(binFile, counter, lastPageLength - counter), pages);
 				}
@@ -1465,7 +1464,7 @@ namespace Miviro.UniConfig.Configs.JANUS
 		{
 			get
 			{
-				return Enums.DeviceTypeInfo.GetInfo(Enums.DeviceTypeEnum.SXS26new_2x);
+				return Enums.DeviceTypeInfo.GetInfo(Enums.DeviceTypeEnum.JANUS);
 			}
 		}
 		public int? PIN

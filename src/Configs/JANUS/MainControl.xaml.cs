@@ -109,7 +109,7 @@ namespace Miviro.UniConfig.Configs.JANUS {
         }
 
         public void ShowCIDMessageTab(bool visible) {
-
+            CIDVisible = visible;
         }
 
         /// <summary>

@@ -317,9 +317,9 @@ namespace Miviro.UniConfig.Configs.JANUS
                                             //SC1.0 - 1 znak: počet vstupů
                                             case 0:
                                                 {
-                                                    // The first digit must be 8, so any other input
-                                                    // count rejects the whole line.
-                                                    if (i != 8)
+                                                    // The first digit must be 8, or 9 as the saver
+                                                    // writes it; any other digit rejects the whole line.
+                                                    if (i != 8 && i != 9)
                                                         return false;
 
                                                     break;
@@ -1353,11 +1353,12 @@ namespace Miviro.UniConfig.Configs.JANUS
                             if (JANUSConfiguration.Instance.Objects != null && JANUSConfiguration.Instance.Objects.Count == 8)
                             {
                                 // Up to eight ';'-separated parts map by position to
-                                // Objects[0..7], and more parts reject the line. Empty parts leave
+                                // Objects[0..7]; a ninth part may only be the empty one after the
+                                // trailing ';', and more parts reject the line. Empty parts leave
                                 // their objects unchanged, and so does a shorter list for the
                                 // objects past its end. Names cannot contain ';'.
                                 var objText = values.Split(new char[] { ';' });
-                                if (objText.Length <= 8)
+                                if (objText.Length <= 9)
                                 {
                                     for (int i = 0; i < objText.Length; i++)
                                     {
@@ -1598,7 +1599,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                 writer.WriteLine("LANWAIT" + ": " + JANUSConfiguration.Instance.LANWAIT);
                 writer.WriteLine("LANZALUDRZ" + ": " + JANUSConfiguration.Instance.LANZALUDRZ);
                 writer.WriteLine("IDCISLO" + ": " + JANUSConfiguration.Instance.IDCISLO);
-                writer.WriteLine("LANNETMASK" + ": " + JANUSConfiguration.Instance.LANNETMASK);
+                writer.WriteLine("LANNETMASK" + ": " + (int)JANUSConfiguration.Instance.LANNETMASK);
                 writer.WriteLine("LANZTRATA" + ": " + JANUSConfiguration.Instance.LANZTRATA);
                 writer.WriteLine("APN" + ": " + JANUSConfiguration.Instance.APN);
                 writer.WriteLine("IPADR1" + ": " + JANUSConfiguration.Instance.IPADR1);
