@@ -29,7 +29,8 @@ namespace UniConfig.Tests
             c.PIN = 4321; c.HESLO = "TAJNE"; c.IDCISLO = "1234"; c.OBJEKT1 = 77;
             c.EZS = true; c.CRYPTED = true; c.SelectedPathMain = 2; c.SelectedPathBackup1 = 1;
             c.LANIPNET = "192.168.1.10"; c.LANPORTNET = 1600; c.LANGATE = "192.168.1.1";
-            c.LANNETMASK = Enums.SubnetMaskEnum.M255_255_255_0; c.LANZALUDRZ = 90;
+            c.LANNETMASK = Enums.SubnetMaskEnum.M255_255_255_0; c.LANZALUDRZ = 90; c.SelectedPathBackup2 = 3;
+            c.LANDHCP = "JANUS1"; c.LANIPPCO = "10.1.1.1"; c.LANPORTPCO = 1700; c.LANUDR = 5; c.LANWAIT = 2; c.LANZTRATA = 6;
             c.APN = "internet"; c.IPADR1 = "10.0.0.1"; c.UDRZ = 30; c.GPRSZALUDRZ = 200;
             c.PAPPRJM = "user"; c.PAPHESL = "heslo";
             c.CISLO1 = "420123456789"; c.SIT1 = 2; c.ADRESA1 = 5; c.SMSZALUDRZ = 100; c.NOSENDINFO = true; c.TEST = 3;
@@ -38,7 +39,7 @@ namespace UniConfig.Tests
             c.Inputs[0].Name = "DVERE"; c.Inputs[0].State = 1; c.Inputs[0].ProgramOutput = 2;
             c.Outputs[1].Name = "SIRENA"; c.Outputs[1].State = 2;
             c.Objects[1].CID = "2000"; c.Objects[1].Name = "SKLAD";
-            c.Zones[2].Description = "KUCHYN";
+            c.Zones[2].Description = "KUCHYN"; c.Codes[1].CID = "1234";
         }
 
         private static void Fresh()
@@ -170,9 +171,12 @@ namespace UniConfig.Tests
             WithDevice((device, statuses) =>
             {
                 Edit();
+                Config.MAC3 = "AB"; Config.InputsBalanced[0].Name = "VYV1"; // the LAN and inputs tabs only the image carries
                 Config.Upload();
                 Assert.True(device.WaitFor(() => Config.Log.Contains("Konfigurace úspěšně uložena.")), Config.Log);
                 Assert.Equal(Image(), device.Image);
+                Assert.Equal(0xAB, device.Image[344]);
+                Assert.Contains("VYV1", Encoding.ASCII.GetString(device.Image, 215, 44));
                 Assert.Equal(device.Image.Take(2302).Sum(b => b) % 65536, device.Checksum);
                 Assert.Equal(100, Config.ComProgress);
                 Assert.False(Config.DeviceConnected);

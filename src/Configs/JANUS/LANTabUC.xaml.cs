@@ -59,7 +59,7 @@ namespace Miviro.UniConfig.Configs.JANUS {
 
         private void tbCounterBackupCommunication_PreviewLostKeyboardFocus(object sender, System.Windows.Input.KeyboardFocusChangedEventArgs e) {
             int value;
-            if (Int32.TryParse(tbCounterActualCommunication.Text, out value)) {
+            if (Int32.TryParse(tbCounterBackupCommunication.Text, out value)) {
                 if ((value < 2 && value != 0) || value > 255)
                     e.Handled = true;
             }
@@ -67,7 +67,7 @@ namespace Miviro.UniConfig.Configs.JANUS {
 
         private void tbConnectionLost_PreviewLostKeyboardFocus(object sender, System.Windows.Input.KeyboardFocusChangedEventArgs e) {
             int value;
-            if (Int32.TryParse(tbCounterBackupCommunication.Text, out value)) {
+            if (Int32.TryParse(tbConnectionLost.Text, out value)) {
                 if (value < 4 || value > 255)
                     e.Handled = true;
             }
