@@ -1,4 +1,3 @@
-using Miviro.UniConfig.Configs.STX23A.STX23ARequests;
 using System;
 using System.ComponentModel;
 using System.Windows.Threading;

@@ -1,9 +1,3 @@
-using Miviro.Communication.Core.User.COM;
-using Miviro.UniConfig.COMMunication;
-using Miviro.UniConfig.Configs.REVERSED;
-using Miviro.UniConfig.Configs.STX23A.STX23ARequests;
-using Miviro.UniConfig.Configs.STX23A_G2.Requests;
-using Miviro.UniConfig.Factory;
 using System;
 using System.Windows;
 using System.Windows.Controls;

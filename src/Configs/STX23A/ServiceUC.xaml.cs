@@ -3,10 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Microsoft.Win32;
-using MessageBoxWpf = Miviro.MyControl.MessageBox.MessageBoxWpf;
-using WPFMessageBoxButtons = Miviro.MyControl.MessageBox.WPFMessageBoxButtons;
-using WPFMessageBoxResult = Miviro.MyControl.MessageBox.WPFMessageBoxResult;
-using WPFMessageBoxImage = Miviro.MyControl.MessageBox.WPFMessageBoxImage;
 using System.IO;
 
 namespace Miviro.UniConfig.Configs.STX23A

@@ -1961,7 +1961,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
         /// including 164 and 167–253. The list always has 256 entries, even if an exception stops
         /// filling it early.
         /// </summary>
-        private List<byte> PrepareCfgData()
+        protected virtual List<byte> PrepareCfgData()
         {
             List<byte> dev = new List<byte>(256);
             for (int i = 0; i < 256; i++)

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Threading;
-using Miviro.UniConfig.Interfaces;
 using System;
 
 namespace Miviro.UniConfig.Configs.STX23A_LAN

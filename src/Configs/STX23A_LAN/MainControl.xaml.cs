@@ -1,4 +1,3 @@
-using Miviro.UniConfig.Configs.STX23A.Axi.FTP;
 using System;
 using System.Windows;
 using System.Windows.Controls;

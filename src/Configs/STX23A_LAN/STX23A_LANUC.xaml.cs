@@ -1,5 +1,4 @@
 using Miviro.UniConfig.Configs.STX23A_G2;
-using Miviro.UniConfig.Controls;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -82,7 +81,7 @@ namespace Miviro.UniConfig.Configs.STX23A_LAN
                 // A main path equal to the backup is undone by falling back to the first item,
                 // which raises this handler again with that item; the tabs are refreshed on that
                 // pass.
-                if (transmissionPath != Enums.STXTransmissionPathEnum.None && transmissionPath == NewTransmissionPathBackup)
+                if (transmissionPath != Enums.STXTransmissionPathEnum.Unknown && transmissionPath == NewTransmissionPathBackup)
                 {
                     SetDefaultTransmissionPath(sender);
                 }
@@ -104,7 +103,7 @@ namespace Miviro.UniConfig.Configs.STX23A_LAN
                 // repeat.
                 if (NewTransmissionPathMain == Enums.STXTransmissionPathEnum.SMRGPRS ||
                     (NewTransmissionPathMain == Enums.STXTransmissionPathEnum.SMR && transmissionPath == Enums.STXTransmissionPathEnum.LAN) ||
-                    (transmissionPath != Enums.STXTransmissionPathEnum.None && transmissionPath == NewTransmissionPathMain))
+                    (transmissionPath != Enums.STXTransmissionPathEnum.Unknown && transmissionPath == NewTransmissionPathMain))
                 {
                     SetDefaultTransmissionPath(sender);
                 }
