@@ -99,7 +99,7 @@ namespace Miviro.UniConfig.Configs.STX23A_LAN
                 var transmissionPath = ((System.Collections.Generic.KeyValuePair<Enums.STXTransmissionPathEnum, string>)e.AddedItems[0]).Key;
                 NewTransmissionPathBackup = transmissionPath;
                 // The backup choice is reset to the first item when the main path is SMRGPRS, when
-                // SMR is paired with LAN, or when it repeats the main path; None never counts as a
+                // SMR is paired with LAN, or when it repeats the main path; Unknown never counts as a
                 // repeat.
                 if (NewTransmissionPathMain == Enums.STXTransmissionPathEnum.SMRGPRS ||
                     (NewTransmissionPathMain == Enums.STXTransmissionPathEnum.SMR && transmissionPath == Enums.STXTransmissionPathEnum.LAN) ||
