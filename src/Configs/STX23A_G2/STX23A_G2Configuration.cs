@@ -557,7 +557,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
                     start += len;
                 }
                 sum = contentFW.Length;
-                if (start < (sum - 1))
+                if (start < sum)
                 {
                     AddPartToList(Shared.SubArray(contentFW, start, sum - start), pageNum);
                 }
@@ -1250,7 +1250,6 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
                                         this.ProgressBarIsVisible = false;
                                         this.DeviceConnected = false;
                                     }
-                                    this.CommunicationStatus = CommunicationStatusEnum.Success;
                                     // globalCounter advances after each acknowledged exchange, so
                                     // the next frame carries a new counter value.
                                     globalCounter++;
