@@ -77,6 +77,14 @@ namespace UniConfig.Tests
             Cfg.MAC3 = "AB";
             Cfg.LANNETMASK = SubnetMaskEnum.M255_255_255_252;
             Cfg.LANUDR = 9;
+            Cfg.IP = "10.0.0.7";
+            Cfg.GPRSBckPeriod = 30;
+            Cfg.LANPORTNET = 40000;
+            Cfg.LANDHCP = "G2TEST";
+            Cfg.LANGATE = "192.168.1.1";
+            Cfg.LANIPPCO = "192.168.1.2";
+            Cfg.LANPORTPCO = 1502;
+            Cfg.LANZTRATA = 6;
             Cfg.SelectedPathMain = 3;
             Cfg.SelectedPathBackup = 2;
         }
@@ -95,6 +103,14 @@ namespace UniConfig.Tests
             Assert.Equal("0000AB000000", Cfg.MACADDRESS);
             Assert.Equal(SubnetMaskEnum.M255_255_255_252, Cfg.LANNETMASK);
             Assert.Equal(9, Cfg.LANUDR);
+            Assert.Equal("10.0.0.7", Cfg.IP);
+            Assert.Equal(30, Cfg.GPRSBckPeriod);
+            Assert.Equal(40000, Cfg.LANPORTNET);
+            Assert.Equal("G2TEST", Cfg.LANDHCP);
+            Assert.Equal("192.168.1.1", Cfg.LANGATE);
+            Assert.Equal("192.168.1.2", Cfg.LANIPPCO);
+            Assert.Equal(1502, Cfg.LANPORTPCO);
+            Assert.Equal(6, Cfg.LANZTRATA);
             Assert.Equal(3, Cfg.SelectedPathMain);
             Assert.Equal(2, Cfg.SelectedPathBackup);
         }
