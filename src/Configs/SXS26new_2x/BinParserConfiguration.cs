@@ -3,7 +3,7 @@ using System.Text;
 using System.Net;
 using System.IO;
 using System.Collections.Generic;
-using Miviro.Shared;
+using static Miviro.UniConfig.Shared;
 
 namespace Miviro.UniConfig.Configs.SXS26new_2x
 {

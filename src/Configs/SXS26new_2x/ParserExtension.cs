@@ -70,15 +70,15 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
         {
             string outputState = string.Empty;
 
-            if (output.State == (int)Enums.OutputStateEnum.ResetOutput)
+            if (output.State == (int)Enums.OutputStateEnum.SMS)
             {
                 outputState = "1";
             }
-            else if (output.State == (int)Enums.OutputStateEnum.BlockOutput)
+            else if (output.State == (int)Enums.OutputStateEnum.Programmable)
             {
                 outputState = "#1";
             }
-            else if (output.State == (int)Enums.OutputStateEnum.FullOutput)
+            else if (output.State == (int)Enums.OutputStateEnum.Pulse)
             {
                 outputState = "&1";
             }

@@ -450,8 +450,8 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             DeviceConnected = true;
             ComProgress = 0;
 
-            var partSending = new Configs.SXS26new_2x.PartSending();
-            PartSendingList = new System.Collections.Generic.List<Configs.SXS26new_2x.PartSending>();
+            var partSending = new PartSending();
+            PartSendingList = new System.Collections.Generic.List<PartSending>();
             partSending.PageNumber = SendNumberPage;
             // The request part has no Buffer at this point. The 128 data bytes from the reply are
             // stored in it once page 0 is confirmed.
@@ -470,7 +470,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
 
         public Miviro.UniConfig.Enums.StateConfigurationEnum StateConfigurationEnum { get; private set; }
 
-        public System.Collections.Generic.List<Miviro.UniConfig.Configs.SXS26new_2x.PartSending> PartSendingList { get; private set; }
+        public System.Collections.Generic.List<Miviro.UniConfig.PartSending> PartSendingList { get; private set; }
 
         #endregion // Download configuration
 
@@ -483,7 +483,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             // 2-byte sum. The sum part goes out last and ends the write (see
             // SendNextConfigurationPage).
             requirementType = RequirementTypesEnum.SaveConfiguration;
-            PartSendingList = new System.Collections.Generic.List<Miviro.UniConfig.Configs.SXS26new_2x.PartSending>();
+            PartSendingList = new System.Collections.Generic.List<Miviro.UniConfig.PartSending>();
 
             SendNumberPage = 0;
             DeviceConnected = true;
@@ -561,7 +561,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
         //flashing new firmware
         public void Flash(System.IO.Stream stream)
         {
-            PartSendingList = new System.Collections.Generic.List<Configs.SXS26new_2x.PartSending>();
+            PartSendingList = new System.Collections.Generic.List<PartSending>();
 
             SendNumberPage = 0;
             DeviceConnected = true;
@@ -639,14 +639,14 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             DeviceConnected = true;
             requirementType = RequirementTypesEnum.LoadSerialNum;
 
-            var partSending = new Configs.SXS26new_2x.PartSending();
+            var partSending = new PartSending();
             // Page number 65535 (bytes FF FF) addresses the serial number instead of a
             // configuration page. The logging elsewhere skips this number.
             SendNumberPage = 65535;
             partSending.PageNumber = SendNumberPage;
             partSending.Sended = true;
 
-            PartSendingList = new System.Collections.Generic.List<Configs.SXS26new_2x.PartSending>();
+            PartSendingList = new System.Collections.Generic.List<PartSending>();
             PartSendingList.Add(partSending);
             var data = GetPageNumberAndSumAsArray();
 
@@ -663,13 +663,13 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
 
             requirementType = RequirementTypesEnum.SaveSerialNum;
 
-            var partSending = new Configs.SXS26new_2x.PartSending();
+            var partSending = new PartSending();
             SendNumberPage = 65535;
             partSending.PageNumber = SendNumberPage;
             partSending.Sended = true;
             partSending.Buffer = buffer;
 
-            PartSendingList = new System.Collections.Generic.List<Configs.SXS26new_2x.PartSending>();
+            PartSendingList = new System.Collections.Generic.List<PartSending>();
             PartSendingList.Add(partSending);
 
             // The serial frame is 2 page bytes, 20 serial bytes and a checksum, 23 bytes in all.
@@ -768,13 +768,13 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             ProgressBarIsVisible = true;
 
             // nastavení sériového portu
-            Configs.SXS26new_2x.ComPort.Instance.SetCom(Comm, System.Int32.Parse(BaudRate), System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One, LogDlg);
+            ComPort.Instance.SetCom(Comm, System.Int32.Parse(BaudRate), System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One, LogDlg);
 
             // otevření sériového portu
-            Configs.SXS26new_2x.ComPort.Instance.Open();
+            ComPort.Instance.Open();
             // Unlike the page exchange, firmware is sent only when the port actually opened.
             // Otherwise only a log line is written.
-            if (Configs.SXS26new_2x.ComPort.Instance.IsOpen())
+            if (ComPort.Instance.IsOpen())
             {
                 //start thread here
                 txThread = new System.Threading.Thread(() => SendingFwPageMethod()) { IsBackground = true };
@@ -789,7 +789,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
         /// <summary>
         /// Sends command and create thread
         /// </summary>
-        private void SendPageCFGAndCreateThread(Configs.SXS26new_2x.PartSending objS, bool load, bool lastpage = false)
+        private void SendPageCFGAndCreateThread(PartSending objS, bool load, bool lastpage = false)
         {
             objS.Sended = true;
             // Wraps the part's buffer as page number, data and checksum. SendNumberPage must
@@ -800,15 +800,15 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             SendPageAndCreateThread(objS, data, load);
         }
 
-        private void SendPageAndCreateThread(Configs.SXS26new_2x.PartSending objS, byte[] data, bool load)
+        private void SendPageAndCreateThread(PartSending objS, byte[] data, bool load)
         {
             ProgressBarIsVisible = true;
 
             // nastavení sériového portu
-            Configs.SXS26new_2x.ComPort.Instance.SetCom(Comm, System.Int32.Parse(BaudRate), System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One, LogDlg);
+            ComPort.Instance.SetCom(Comm, System.Int32.Parse(BaudRate), System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One, LogDlg);
 
             // otevření sériového portu
-            Configs.SXS26new_2x.ComPort.Instance.Open();
+            ComPort.Instance.Open();
             // The first attempt is sent at once. ResendingPageMethod repeats it only if no
             // confirmation arrives.
             SendData(data, globalCounter, load);
@@ -1267,7 +1267,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             else
             {
                 //Create new partsending and send page request
-                var getNextConfigPart = new Configs.SXS26new_2x.PartSending();
+                var getNextConfigPart = new PartSending();
                 // SendNumberPage is raised before the request is built, because
                 // GetPageNumberAndSumAsArray reads it.
                 getNextConfigPart.PageNumber = ++SendNumberPage;
@@ -1284,7 +1284,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
         {
             bool initPending = false;
             int count = 0;
-            Configs.SXS26new_2x.PartSending objToSend;
+            PartSending objToSend;
             this.Log = "Nahrávání firmware se spustí po stisku tlačítka RESET na vysílači. \r\n";
 
             if (PartSendingList != null)
@@ -1419,7 +1419,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             this.DeviceConnected = false;
         }
 
-        private void ResendingPageMethod(byte[] data, Configs.SXS26new_2x.PartSending objS, bool load)
+        private void ResendingPageMethod(byte[] data, PartSending objS, bool load)
         {
             int loopC = 1;
 
@@ -1460,7 +1460,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                 }
 
                 //close port
-                Configs.SXS26new_2x.ComPort.Instance.Close();
+                ComPort.Instance.Close();
             }
         }
 
@@ -1470,7 +1470,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             // null.
             if (this.PartSendingList != null && buffer != null)
             {
-                var partSending = new Configs.SXS26new_2x.PartSending();
+                var partSending = new PartSending();
 
                 partSending.Buffer = buffer;
                 partSending.PageNumber = pageNumber;
@@ -2871,12 +2871,12 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
         public void StartTerminalThread()
         {
             // nastavení sériového portu
-            Configs.SXS26new_2x.ComPort.Instance.SetCom(Comm, System.Int32.Parse(BaudRate), System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One, LogDlg);
+            ComPort.Instance.SetCom(Comm, System.Int32.Parse(BaudRate), System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One, LogDlg);
 
             // otevření sériového portu
-            Configs.SXS26new_2x.ComPort.Instance.Open();
+            ComPort.Instance.Open();
 
-            if (Configs.SXS26new_2x.ComPort.Instance.IsOpen())
+            if (ComPort.Instance.IsOpen())
             {
                 receivingFinished = false;
                 //start thread here
@@ -2918,13 +2918,13 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             }
 
             //close port after receiving
-            if (receivingFinished && Configs.SXS26new_2x.ComPort.Instance != null)
+            if (receivingFinished && ComPort.Instance != null)
             {
                 // Errors from closing the port are ignored so that the background thread ends
                 // quietly.
                 try
                 {
-                    Configs.SXS26new_2x.ComPort.Instance.Close();
+                    ComPort.Instance.Close();
                 }
                 catch
                 {

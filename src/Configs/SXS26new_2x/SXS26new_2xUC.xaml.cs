@@ -67,7 +67,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                 NewTransmissionPathBackup1 = transmissionPath;
                 // None may be chosen in more than one box. Any other path already set in Main or
                 // Backup2 is refused.
-                if (transmissionPath != Enums.TransmissionPathEnum.None)
+                if (transmissionPath != Enums.TransmissionPathEnum.Unknown)
                 {
                     if (transmissionPath == NewTransmissionPathMain || transmissionPath == NewTransmissionPathBackup2)
                     {
@@ -89,7 +89,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             {
                 var transmissionPath = ((KeyValuePair<Enums.TransmissionPathEnum, string>)e.AddedItems[0]).Key;
                 NewTransmissionPathMain = transmissionPath;
-                if (transmissionPath != Enums.TransmissionPathEnum.None)
+                if (transmissionPath != Enums.TransmissionPathEnum.Unknown)
                 {
                     if (transmissionPath == NewTransmissionPathBackup1 || transmissionPath == NewTransmissionPathBackup2)
                     {
@@ -107,7 +107,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             {
                 var transmissionPath = ((KeyValuePair<Enums.TransmissionPathEnum, string>)e.AddedItems[0]).Key;
                 NewTransmissionPathBackup2 = transmissionPath;
-                if (transmissionPath != Enums.TransmissionPathEnum.None)
+                if (transmissionPath != Enums.TransmissionPathEnum.Unknown)
                 {
                     if (transmissionPath == NewTransmissionPathMain || transmissionPath == NewTransmissionPathBackup1)
                     {

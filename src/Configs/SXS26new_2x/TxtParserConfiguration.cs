@@ -3,10 +3,9 @@ using System.Text;
 using Miviro.UniConfig.Configs.SXS26new_2x;
 using System;
 using System.Linq;
-using Miviro.UniConfig.Configs.Parsers;
 using System.Net;
 using System.Globalization;
-using Miviro.UniConfig.Configs.SXS26new_2x.Enums;
+using static Miviro.UniConfig.Enums;
 
 namespace Miviro.UniConfig.Configs.SXS26new_2x
 { 

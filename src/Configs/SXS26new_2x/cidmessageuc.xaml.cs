@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using System.Windows.Text;
 using Miviro.UniConfig.Configs.SXS26new_2x;
 
 namespace Miviro.UniConfig.Configs.SXS26new_2x

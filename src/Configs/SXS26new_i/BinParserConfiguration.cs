@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using Miviro.UniConfig.Shared;
+using static Miviro.UniConfig.Shared;
 using Miviro.UniConfig.Configs;
 
 namespace Miviro.UniConfig.Configs.SXS26new_i

@@ -1,7 +1,6 @@
 using Miviro.UniConfig;
 using System.Windows;
 using System.Windows.Controls;
-using Miviro.UniConfig.Configurator;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Xml.Serialization;

@@ -1,5 +1,4 @@
 using Miviro.UniConfig;
-using Miviro.UniConfig.Configurator;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -4,11 +4,9 @@ namespace Miviro.UniConfig.Configs.SXS26new_i {
   using System.Windows;
   using System.Windows.Controls;
   using System.Windows.Input;
-  using Miviro.UniConfig.Base.Enums;
-  using Miviro.UniConfig.Base.Extensions;
+  using static Miviro.UniConfig.Enums;
   using System.Windows.Markup;
   using System.CodeDom.Compiler;
-  using Base;
   using Miviro.UniConfig.Properties;
 
   /// <summary>
@@ -55,7 +53,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i {
         TransmissionPathEnum transmissionPath = ((KeyValuePair<TransmissionPathEnum,string>)e.AddedItems[0]).Key;
         NewTransmissionPathBackup1 = transmissionPath;
 
-        if(transmissionPath != TransmissionPathEnum.None) {
+        if(transmissionPath != TransmissionPathEnum.Unknown) {
           // The path is stored before this check, so a rejected value stays in
           // NewTransmissionPathBackup1 until the reset below overwrites it. None may repeat across
           // all three boxes.
@@ -74,7 +72,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i {
         TransmissionPathEnum transmissionPath = ((KeyValuePair<TransmissionPathEnum, string>)e.AddedItems[0]).Key;
         NewTransmissionPathMain = transmissionPath;
 
-        if(transmissionPath != TransmissionPathEnum.None) {
+        if(transmissionPath != TransmissionPathEnum.Unknown) {
           if(transmissionPath == NewTransmissionPathBackup1 || transmissionPath == NewTransmissionPathBackup2) {
             ShowTransmissionPathWarningMessage(sender, transmissionPath);
             // Returning here stops the duplicate from reaching ShowTransmitterPathTabs. The nested
@@ -92,7 +90,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i {
         TransmissionPathEnum transmissionPath = ((KeyValuePair<TransmissionPathEnum, string>)e.AddedItems[0]).Key;
         NewTransmissionPathBackup2 = transmissionPath;
 
-        if(transmissionPath != TransmissionPathEnum.None) {
+        if(transmissionPath != TransmissionPathEnum.Unknown) {
           if(transmissionPath == NewTransmissionPathMain || transmissionPath == NewTransmissionPathBackup1) {
             ShowTransmissionPathWarningMessage(sender, transmissionPath);
           }

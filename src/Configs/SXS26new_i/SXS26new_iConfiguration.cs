@@ -1,4 +1,4 @@
-using Miviro.UniConfig.Enums;
+using static Miviro.UniConfig.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

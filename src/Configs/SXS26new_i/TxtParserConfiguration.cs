@@ -3,7 +3,7 @@ using System.IO;
 using System.Globalization;
 using System.Text;
 using System.Net;
-using Miviro.UniConfig.Configs.SXS26new_i.Enums;
+using static Miviro.UniConfig.Enums;
 
 namespace Miviro.UniConfig.Configs.SXS26new_i
 {
