@@ -97,7 +97,7 @@ namespace Miviro.UniConfig.Stubs
             switch (cmd)
             {
                 case 0x03: return 10;
-                case 0x83: return 11 + PageSize;
+                case 0x83: return 10 + PageSize;
                 case 0x05: return 12;
                 case 0x17: return 30;
                 default: return 0;

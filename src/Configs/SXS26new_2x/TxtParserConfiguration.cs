@@ -273,7 +273,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                         break;
                     case "MODIFIKACE":
                        // MODIFIKACE must be exactly eight decimal digits, one setting per
-                       // position. Worked example: "81100123" passes the leading 8, sets EZS and
+                       // position. Worked example: "91100123" passes the leading 9, sets EZS and
                        // CRYPTED, and leaves CENTRAL as it was. It then sets SelectedPathBackup2 =
                        // 0, SelectedPathBackup1 = 1, SelectedPathMain = 2 and SelectedConnection =
                        // 3.
@@ -290,10 +290,10 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                                 {
                                     switch (index)
                                     {
-                                        // Position 0 must be 8; any other digit rejects the line
+                                        // Position 0 must be 9; any other digit rejects the line
                                         // before anything is stored.
                                         case 0:
-                                            if (v != 8)
+                                            if (v != 9)
                                             {
                                                 return false;
                                             }
@@ -1449,9 +1449,9 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                                 if (SXS26new_2xConfiguration.Instance.Objects.Count == 8)
                                 {
                                     string[] itemsObj = values.Split(';');
-                                    // At most eight pieces. Eight entries followed by a trailing
-                                    // ';' split into nine pieces and reject the line.
-                                    if (itemsObj.Length <= 8)
+                                    // At most nine pieces. Eight entries followed by a trailing
+                                    // ';' split into nine pieces, and the last one is empty and skipped.
+                                    if (itemsObj.Length <= 9)
                                     {
                                         for (int i = 0; i < itemsObj.Length; i++)
                                         {
@@ -1702,7 +1702,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                 sw.WriteLine(string.Concat("LANWAIT",  ": ", SXS26new_2xConfiguration.Instance.LANWAIT));
                 sw.WriteLine(string.Concat("LANZALUDRZ",  ": ",SXS26new_2xConfiguration.Instance.LANZALUDRZ));
                 sw.WriteLine(string.Concat("IDCISLO", ": ", SXS26new_2xConfiguration.Instance.IDCISLO));
-                sw.WriteLine(string.Concat("LANNETMASK",  ": ",SXS26new_2xConfiguration.Instance.LANNETMASK));
+                sw.WriteLine(string.Concat("LANNETMASK",  ": ",(int)SXS26new_2xConfiguration.Instance.LANNETMASK));
                 sw.WriteLine(string.Concat("LANZTRATA",  ": ", SXS26new_2xConfiguration.Instance.LANZTRATA));
                 sw.WriteLine(string.Concat("APN",  ": ", SXS26new_2xConfiguration.Instance.APN));
                 sw.WriteLine(string.Concat("IPADR1",  ": ", SXS26new_2xConfiguration.Instance.IPADR1));

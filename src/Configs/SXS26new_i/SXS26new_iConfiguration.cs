@@ -2332,7 +2332,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                 {
                     this.Contacts[i].Name = string.Empty;
                     this.Contacts[i].SendState = false;
-                    this.Contacts[i].SelectedObjects = this.Contacts[i].SelectedSMS = this.Contacts[i].SelectedInputs = string.Empty;
+                    this.Contacts[i].SelectedObjects = this.Contacts[i].SelectedSMS = this.Contacts[i].SelectedInputs = this.Contacts[i].SelectedInputsBalanced = string.Empty;
                 }
                 for (int i = 0; i < 6; i++)
                 {

@@ -269,7 +269,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                     case "MODIFIKACE":
                         // The value must be exactly eight characters, each a single decimal digit.
                         // A wrong length or a non-digit rejects the line. Worked example:
-                        // "81103210" passes the leading 8, switches on EZS and CRYPTED, leaves
+                        // "91103210" passes the leading 9, switches on EZS and CRYPTED, leaves
                         // CENTRAL as it was, and then stores 3 in SelectedPathBackup2, 2 in
                         // SelectedPathBackup1, 1 in SelectedPathMain and 0 in SelectedConnection.
                         if (values.Length == 8)
@@ -286,10 +286,10 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                                 {
                                     switch (i)
                                     {
-                                        // Position 0 is a fixed marker. Any digit other than 8
+                                        // Position 0 is a fixed marker. Any digit other than 9
                                         // rejects the whole line before any setting is touched.
                                         case 0:
-                                            if (number != 8)
+                                            if (number != 9)
                                             {
                                                 return false;
                                             }
@@ -1264,9 +1264,9 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                             // follows a trailing ';'. If Objects does not hold exactly eight
                             // items, the line is accepted and ignored.
                             string[] objectArr = values.Split(';');
-                            // Eight entries followed by a trailing ';' split into nine parts and
-                            // are rejected here.
-                            if (objectArr.Length <= 8)
+                            // Eight entries followed by a trailing ';' split into nine parts, the
+                            // last one empty.
+                            if (objectArr.Length <= 9)
                             {
                                 for (int j = 0; j < objectArr.Length; j++)
                                 {
@@ -1481,7 +1481,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                 fileWriter.WriteLine("LANWAIT" + ": " + SXS26new_iConfiguration.Instance.LANWAIT);
                 fileWriter.WriteLine("LANZALUDRZ" + ": " + SXS26new_iConfiguration.Instance.LANZALUDRZ);
                 fileWriter.WriteLine("IDCISLO" + ": " + SXS26new_iConfiguration.Instance.IDCISLO);
-                fileWriter.WriteLine("LANNETMASK" + ": " + SXS26new_iConfiguration.Instance.LANNETMASK);
+                fileWriter.WriteLine("LANNETMASK" + ": " + (int)SXS26new_iConfiguration.Instance.LANNETMASK);
                 fileWriter.WriteLine("LANZTRATA" + ": " + SXS26new_iConfiguration.Instance.LANZTRATA);
                 fileWriter.WriteLine("APN" + ": " + SXS26new_iConfiguration.Instance.APN);
                 fileWriter.WriteLine("IPADR1" + ": " + SXS26new_iConfiguration.Instance.IPADR1);
