@@ -18,7 +18,7 @@ namespace UniConfig.Tests
     {
         protected abstract IConfig Config { get; }
         protected abstract byte[] DeviceImage();
-        protected abstract string SavedTxt();
+        protected abstract void SetSerNum();
 
         private static readonly string[] Runtime = { "Comm", "Log", "SerialNum", "CommunicationStatus", "IsLocked",
             "IsTerminalActive", "IsReadOnly", "ID", "ComProgress", "ProgressBarIsVisible", "DeviceConnected", "PartSendingList", "SendNumberPage", "DefaultFlashFwCommunicationDelayMS", "BaudRate" };
@@ -28,24 +28,32 @@ namespace UniConfig.Tests
         private static object Item(object o, string list, int i) => ((IList)o.GetType().GetProperty(list).GetValue(o))[i];
 
         // Values that differ from the defaults in every part of the image: header, LAN, GPRS, SMS, tables.
-        private void Fill()
+        // Gives them as the Snapshot lines they make.
+        private List<string> Fill()
         {
             var c = Config;
             c.Clear();
+            var lines = new List<string>();
+            void Put(object o, string prefix, string name, object value)
+            {
+                Set(o, name, value);
+                lines.Add(prefix + name + "=" + value);
+            }
             foreach (var p in new Dictionary<string, object> {
                 { "PIN", (int?)1234 }, { "HESLO", "tajne" }, { "IDCISLO", "12AB" }, { "EZS", true }, { "CRYPTED", true },
                 { "SelectedConnection", 1 }, { "SelectedPathMain", 2 }, { "SelectedPathBackup1", 1 },
                 { "LANIPNET", "192.168.1.10" }, { "LANPORTNET", 5000 }, { "LANNETMASK", Enums.SubnetMaskEnum.M255_255_255_252 },
                 { "APN", "internet" }, { "CISLO1", "420123456789" }, { "TEST", 24 }, { "NOSENDINFO", true } })
-                Set(c, p.Key, p.Value);
-            Set(Item(c, "Contacts", 0), "Name", "420777111222");
-            Set(Item(c, "Contacts", 0), "SelectedInputsBalanced", "12");
-            Set(Item(c, "Contacts", 1), "SelectedSMS", "13");
-            Set(Item(c, "Objects", 0), "CID", "1234");
-            Set(Item(c, "Objects", 0), "Name", "GARAZ");
-            Set(Item(c, "Outputs", 0), "State", 1);
-            Set(Item(c, "Inputs", 0), "Name", "DVERE");
-            Set(Item(c, "Zones", 0), "Description", "VSTUP");
+                Put(c, "", p.Key, p.Value);
+            Put(Item(c, "Contacts", 0), "Contacts[0].", "Name", "420777111222");
+            Put(Item(c, "Contacts", 0), "Contacts[0].", "SelectedInputsBalanced", "12");
+            Put(Item(c, "Contacts", 1), "Contacts[1].", "SelectedSMS", "13");
+            Put(Item(c, "Objects", 0), "Objects[0].", "CID", "1234");
+            Put(Item(c, "Objects", 0), "Objects[0].", "Name", "GARAZ");
+            Put(Item(c, "Outputs", 0), "Outputs[0].", "State", 1);
+            Put(Item(c, "Inputs", 0), "Inputs[0].", "Name", "DVERE");
+            Put(Item(c, "Zones", 0), "Zones[0].", "Description", "VSTUP");
+            return lines;
         }
 
         // Every stored setting of the configuration and of its table rows, one "name=value" line each.
@@ -62,7 +70,7 @@ namespace UniConfig.Tests
                         for (int i = 0; i < list.Count; i++)
                             Add(list[i], p.Name + "[" + i + "].");
                     else
-                        sb.AppendLine(prefix + p.Name + "=" + v);
+                        sb.Append(prefix + p.Name + "=" + v + "\n");
                 }
             }
             Add(Config, "");
@@ -76,10 +84,11 @@ namespace UniConfig.Tests
         {
             Config.Clear();
             var defaults = Snapshot();
-            Fill();
-            Assert.NotEqual(defaults, Snapshot());
+            var filled = Fill();
+            Assert.Empty(filled.Except(Snapshot().Split('\n')));
             Config.Clear();
             Assert.Equal(defaults, Snapshot());
+            Assert.Empty(filled.Intersect(defaults.Split('\n')));
         }
 
         [Theory]
@@ -170,11 +179,53 @@ namespace UniConfig.Tests
             Fill();
             var image = DeviceImage();
             var d = new FrameDeviceStandIn[1];
-            var st = Serial(_ => { }, Config.Upload, d);
-            System.Console.WriteLine(Config.Log + string.Join("\n", new[] { BitConverter.ToString(d[0].Raw.Take(300).ToArray()) }));
-            Assert.Equal(CommunicationStatusEnum.Success, st);
+            Assert.Equal(CommunicationStatusEnum.Success, Serial(_ => { }, Config.Upload, d));
             Assert.Equal(image.Take(2302), d[0].Image.Take(2302));
             Assert.Equal(new[] { image[2303], image[2302] }, d[0].ChecksumPart.Take(2));
+        }
+
+        [Fact]
+        public void WritingTheSerialNumberSendsItZeroPadded()
+        {
+            Config.SerialNum = "ABC123";
+            var d = new FrameDeviceStandIn[1];
+            Assert.Equal(CommunicationStatusEnum.Success, Serial(_ => { }, SetSerNum, d));
+            Assert.Equal(Encoding.ASCII.GetBytes("ABC123").Concat(new byte[14]), d[0].DeviceBlock);
+        }
+
+        [Fact]
+        public void FlashSendsTheHeaderAndThePagesAfterTheBootLoaderAnswers()
+        {
+            var firmware = Enumerable.Range(0, 1003).Select(i => (byte)(i * 7)).ToArray();
+            Config.DefaultFlashFwCommunicationDelayMS = 5;
+            var d = new FrameDeviceStandIn[1];
+            Assert.Equal(CommunicationStatusEnum.Success, Serial(dev =>
+                new System.Threading.Thread(() =>
+                {
+                    System.Threading.Thread.Sleep(300);
+                    dev.StartFlash();
+                    dev.WaitFor(() => dev.Flashed.Length >= 1008);
+                    dev.SendText("BOOT OK");
+                }).Start(), () => Config.Flash(new MemoryStream(firmware)), d));
+            var header = new byte[] { 0x61, 0x61, 0x61, firmware[0], firmware[1], firmware[2], 3, 0 };
+            Assert.Equal(header.Concat(firmware.Skip(3)), d[0].Flashed);
+            Assert.Contains("BOOT OK", Config.Log);
+        }
+
+        [Fact]
+        public void TerminalShowsWhatTheDeviceWrites()
+        {
+            using (var pty = new PtyPair())
+            using (var device = new FrameDeviceStandIn(pty.PortB))
+            {
+                Config.Comm = pty.PortA;
+                Config.Log = "";
+                Config.IsTerminalActive = true;
+                device.SendText("hello terminal");
+                Assert.True(device.WaitFor(() => Config.Log.Contains("hello terminal")));
+                Config.IsTerminalActive = false;
+                System.Threading.Thread.Sleep(200);
+            }
         }
 
         [Fact]
@@ -191,7 +242,7 @@ namespace UniConfig.Tests
     {
         protected override IConfig Config => X2.SXS26new_2xConfiguration.Instance;
         protected override byte[] DeviceImage() { X2.BinParserConfiguration.GetArrayConfiguration(true, out var a); return a; }
-        protected override string SavedTxt() => "";
+        protected override void SetSerNum() => X2.SXS26new_2xConfiguration.Instance.SetSerNum();
     }
 
     [Collection("serial")]
@@ -199,6 +250,6 @@ namespace UniConfig.Tests
     {
         protected override IConfig Config => XI.SXS26new_iConfiguration.Instance;
         protected override byte[] DeviceImage() { XI.BinParserConfiguration.GetArrayConfiguration(true, out var a); return a; }
-        protected override string SavedTxt() => "";
+        protected override void SetSerNum() => XI.SXS26new_iConfiguration.Instance.SetSerNum();
     }
 }
