@@ -43,7 +43,8 @@ namespace UniConfig.Tests
                 { "PIN", (int?)1234 }, { "HESLO", "tajne" }, { "IDCISLO", "12AB" }, { "EZS", true }, { "CRYPTED", true },
                 { "SelectedConnection", 1 }, { "SelectedPathMain", 2 }, { "SelectedPathBackup1", 1 },
                 { "LANIPNET", "192.168.1.10" }, { "LANPORTNET", 5000 }, { "LANNETMASK", Enums.SubnetMaskEnum.M255_255_255_252 },
-                { "APN", "internet" }, { "CISLO1", "420123456789" }, { "TEST", 24 }, { "NOSENDINFO", true } })
+                { "APN", "internet" }, { "CISLO1", "420123456789" }, { "TEST", 24 }, { "NOSENDINFO", true },
+                { "LANZALUDRZ", 100 }, { "UDRZ", 30 }, { "PAPPRJM", "jmeno" } })
                 Put(c, "", p.Key, p.Value);
             Put(Item(c, "Contacts", 0), "Contacts[0].", "Name", "420777111222");
             Put(Item(c, "Contacts", 0), "Contacts[0].", "SelectedInputsBalanced", "12");
@@ -51,6 +52,7 @@ namespace UniConfig.Tests
             Put(Item(c, "Objects", 0), "Objects[0].", "CID", "1234");
             Put(Item(c, "Objects", 0), "Objects[0].", "Name", "GARAZ");
             Put(Item(c, "Outputs", 0), "Outputs[0].", "State", 1);
+            Put(Item(c, "Outputs", 1), "Outputs[1].", "State", 2);
             Put(Item(c, "Inputs", 0), "Inputs[0].", "Name", "DVERE");
             Put(Item(c, "Zones", 0), "Zones[0].", "Description", "VSTUP");
             return lines;
@@ -125,7 +127,7 @@ namespace UniConfig.Tests
         }
 
         // Runs a serial job against the stand-in and waits for its final status.
-        private CommunicationStatusEnum Serial(Action<FrameDeviceStandIn> prepare, Action job, FrameDeviceStandIn[] keep = null, int timeoutMs = 30000)
+        private CommunicationStatusEnum Serial(Action<FrameDeviceStandIn> prepare, Action job, FrameDeviceStandIn[] keep = null, Func<bool> until = null, int timeoutMs = 30000)
         {
             using (var pty = new PtyPair())
             using (var device = new FrameDeviceStandIn(pty.PortB))
@@ -145,6 +147,7 @@ namespace UniConfig.Tests
                     prepare(device);
                     job();
                     device.WaitFor(() => { lock (seen) return seen.Count > 0; }, timeoutMs);
+                    device.WaitFor(until ?? (() => true), timeoutMs);
                     device.WaitFor(() => !Config.DeviceConnected, timeoutMs);
                     if (keep != null) keep[0] = device;
                     lock (seen) return seen.FirstOrDefault();
@@ -168,7 +171,7 @@ namespace UniConfig.Tests
             {
                 Array.Copy(image, d.Image, image.Length);
                 d.DeviceBlock = Encoding.ASCII.GetBytes("SN12345").Concat(new byte[13]).ToArray();
-            }, Config.Download));
+            }, Config.Download, until: () => Config.SerialNum != ""));
             Assert.Equal(expected, Snapshot());
             Assert.Equal("SN12345", Config.SerialNum);
         }
@@ -226,6 +229,15 @@ namespace UniConfig.Tests
                 Config.IsTerminalActive = false;
                 System.Threading.Thread.Sleep(200);
             }
+        }
+
+        [Fact]
+        public void AnErrorStatusFromTheDeviceIsAnError()
+        {
+            Fill();
+            // The watchdog goes on resending the refused page and closes the port after the fifth.
+            Assert.Equal(CommunicationStatusEnum.Error, Serial(d => d.AckStatus = 2, Config.Upload, until: () => !ComPort.Instance.IsOpen()));
+            Assert.Contains("(ErrorPacketSum)", Config.Log);
         }
 
         [Fact]
