@@ -17,6 +17,8 @@ namespace Miviro.UniConfig.Stubs
         private volatile bool running = true;
         private readonly object rawLock = new object();
         private readonly List<byte> raw = new List<byte>();
+        private readonly List<byte> flashed = new List<byte>();
+        private volatile bool flashing;
 
         /// <summary>When true the device hears but never answers.</summary>
         public bool Silent { get; set; }
@@ -31,6 +33,16 @@ namespace Miviro.UniConfig.Stubs
 
         /// <summary>Every byte the device has heard, in order.</summary>
         public byte[] Raw { get { lock (rawLock) return raw.ToArray(); } }
+
+        /// <summary>The firmware bytes heard since StartFlash.</summary>
+        public byte[] Flashed { get { lock (rawLock) return flashed.ToArray(); } }
+
+        /// <summary>Announces the boot loader (0A 0A 0A or 0C 0C 0C); from then on every byte heard is firmware.</summary>
+        public void StartFlash(byte syncByte = 0x0A)
+        {
+            flashing = true;
+            Send(new[] { syncByte, syncByte, syncByte });
+        }
 
         /// <summary>Waits until the condition holds, at most the given time.</summary>
         public bool WaitFor(Func<bool> condition, int timeoutMs = 10000)
@@ -85,7 +97,14 @@ namespace Miviro.UniConfig.Stubs
                 var chunk = new byte[n];
                 Array.Copy(buffer, chunk, n);
                 lock (rawLock)
+                {
                     raw.AddRange(chunk);
+                    if (flashing)
+                    {
+                        flashed.AddRange(chunk);
+                        continue;
+                    }
+                }
                 Receive(chunk);
             }
         }

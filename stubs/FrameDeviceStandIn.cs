@@ -17,9 +17,7 @@ namespace Miviro.UniConfig.Stubs
         public const int PageSize = 128;
         private readonly object sync = new object();
         private readonly List<byte> pending = new List<byte>();
-        private readonly List<byte> flashed = new List<byte>();
         private readonly List<byte[]> frames = new List<byte[]>();
-        private bool flashing;
 
         /// <summary>The configuration memory, page p at p * 128.</summary>
         public byte[] Image { get; } = new byte[64 * PageSize];
@@ -34,25 +32,11 @@ namespace Miviro.UniConfig.Stubs
 
         /// <summary>Every well-formed frame heard, whole.</summary>
         public List<byte[]> Frames { get { lock (sync) return frames.ToList(); } }
-        public byte[] Flashed { get { lock (sync) return flashed.ToArray(); } }
-
-        /// <summary>Announces the boot loader (0A 0A 0A or 0C 0C 0C); from then on every byte heard is firmware.</summary>
-        public void StartFlash(byte syncByte = 0x0A)
-        {
-            lock (sync)
-                flashing = true;
-            Send(new[] { syncByte, syncByte, syncByte });
-        }
 
         protected override void Receive(byte[] chunk)
         {
             lock (sync)
             {
-                if (flashing)
-                {
-                    flashed.AddRange(chunk);
-                    return;
-                }
                 pending.AddRange(chunk);
                 while (true)
                 {

@@ -16,8 +16,6 @@ namespace Miviro.UniConfig.Stubs
     {
         private readonly object sync = new object();
         private readonly List<byte> pending = new List<byte>();
-        private readonly List<byte> flashed = new List<byte>();
-        private bool flashing;
 
         /// <summary>The configuration memory: pages 0..17 of 128 bytes.</summary>
         public byte[] Image { get; } = new byte[18 * 128];
@@ -27,29 +25,15 @@ namespace Miviro.UniConfig.Stubs
 
         public JanusStandIn(string portName) : base(portName) { }
 
-        public byte[] Flashed { get { lock (sync) return flashed.ToArray(); } }
-
         public void SetSerialNumber(string text)
         {
             SerialNumber = text.Select(c => (byte)c).Concat(new byte[20]).Take(20).ToArray();
-        }
-
-        public void StartFlash()
-        {
-            lock (sync)
-                flashing = true;
-            Send(new byte[] { 0x0A, 0x0A, 0x0A });
         }
 
         protected override void Receive(byte[] chunk)
         {
             lock (sync)
             {
-                if (flashing)
-                {
-                    flashed.AddRange(chunk);
-                    return;
-                }
                 pending.AddRange(chunk);
                 while (true)
                 {
