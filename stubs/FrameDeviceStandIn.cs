@@ -1,5 +1,5 @@
 // Test bed only, not part of the program: a stand-in for the devices that speak the "06 18 2A" frame
-// protocol (SXS26new, SXS26new_2x, SXS26new_i, STX23A_G2, STX23A, STX23A_LAN, STX20E).
+// protocol (JANUS, SXS26new, SXS26new_2x, SXS26new_i, STX23A_G2, STX23A, STX23A_LAN, STX20E).
 // Program -> device: 06 18 2A cnt 65 cmd pLo pHi [data] s cs, with cs = sum of every byte after the
 // 06 and s = sum of pLo..data. cmd 03 reads page p (p = FFFF: the device block), 83 writes a 128-byte
 // page, 05 writes the checksum part, 17 writes the 20-byte device block.

@@ -51,7 +51,7 @@ namespace UniConfig.Tests
         }
 
         // Runs a job against the stand-in on a fresh pseudo-terminal pair, recording every status set.
-        private static void WithDevice(Action<JanusStandIn, List<CommunicationStatusEnum>> job)
+        private static void WithDevice(Action<FrameDeviceStandIn, List<CommunicationStatusEnum>> job)
         {
             Fresh();
             var statuses = new List<CommunicationStatusEnum>();
@@ -61,7 +61,7 @@ namespace UniConfig.Tests
                     lock (statuses) statuses.Add(Config.CommunicationStatus);
             };
             using (var pty = new PtyPair())
-            using (var device = new JanusStandIn(pty.PortB))
+            using (var device = new FrameDeviceStandIn(pty.PortB))
             {
                 Config.Comm = pty.PortA;
                 Config.PropertyChanged += h;
@@ -151,7 +151,7 @@ namespace UniConfig.Tests
                 Edit();
                 var edited = Image();
                 Array.Copy(edited, device.Image, edited.Length);
-                device.SetSerialNumber("SN123456");
+                device.DeviceBlock = Encoding.ASCII.GetBytes("SN123456").Concat(new byte[12]).ToArray();
                 Config.Clear();
 
                 Config.Download();
@@ -174,10 +174,11 @@ namespace UniConfig.Tests
                 Config.MAC3 = "AB"; Config.InputsBalanced[0].Name = "VYV1"; // the LAN and inputs tabs only the image carries
                 Config.Upload();
                 Assert.True(device.WaitFor(() => Config.Log.Contains("Konfigurace úspěšně uložena.")), Config.Log);
-                Assert.Equal(Image(), device.Image);
+                Assert.Equal(Image(), device.Image.Take(Image().Length));
+                Assert.All(device.Image.Skip(Image().Length), b => Assert.Equal(0, b));
                 Assert.Equal(0xAB, device.Image[344]);
                 Assert.Contains("VYV1", Encoding.ASCII.GetString(device.Image, 215, 44));
-                Assert.Equal(device.Image.Take(2302).Sum(b => b) % 65536, device.Checksum);
+                Assert.Equal(device.Image.Take(2302).Sum(b => b) % 65536, (device.ChecksumPart[0] << 8) | device.ChecksumPart[1]);
                 Assert.Equal(100, Config.ComProgress);
                 Assert.False(Config.DeviceConnected);
                 Assert.Equal("Success", string.Join(",", statuses));
@@ -192,7 +193,7 @@ namespace UniConfig.Tests
                 Config.SerialNum = "ABC987";
                 Config.SetSerNum();
                 Assert.True(device.WaitFor(() => statuses.Contains(CommunicationStatusEnum.Success)), Config.Log);
-                Assert.Equal(Encoding.ASCII.GetBytes("ABC987").Concat(new byte[14]), device.SerialNumber);
+                Assert.Equal(Encoding.ASCII.GetBytes("ABC987").Concat(new byte[14]), device.DeviceBlock);
                 Assert.False(Config.DeviceConnected);
             });
         }
