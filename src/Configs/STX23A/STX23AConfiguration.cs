@@ -1,8 +1,6 @@
 using Miviro.UniConfig.Configs.STX23A_G2;
 using System;
 using System.Collections.Generic;
-using System.Windows.Controls;
-using System.Windows.Input;
 using static Miviro.UniConfig.Enums;
 
 namespace Miviro.UniConfig.Configs.STX23A
@@ -46,11 +44,6 @@ namespace Miviro.UniConfig.Configs.STX23A
             {
                 return DeviceTypeEnum.STX23A;
             }
-        }
-
-        public void PreviewTextInputNumberLenght(TextBox obj, int length, TextCompositionEventArgs e)
-        {
-            PreviewTextInputNumberLenght(length, e);
         }
 
         protected override List<byte> PrepareCfgData()

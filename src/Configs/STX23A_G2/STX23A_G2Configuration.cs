@@ -3159,6 +3159,14 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
         }
 
         /// <summary>
+        /// The form the STX23A and STX23A_LAN views call; the box is the event's source.
+        /// </summary>
+        public void PreviewTextInputNumberLenght(TextBox obj, int length, TextCompositionEventArgs e)
+        {
+            PreviewTextInputNumberLenght(length, e);
+        }
+
+        /// <summary>
         /// Rejects non-digits, and any keystroke after which the text would not parse as an int in
         /// 0..val. The resulting text is built by appending the typed character at the end, or by
         /// replacing the selection. Example with val 255: text "25" plus "6" gives 256, which is

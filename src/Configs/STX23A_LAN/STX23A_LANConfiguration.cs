@@ -1,6 +1,4 @@
 using Miviro.UniConfig.Configs.STX23A_G2;
-using System.Windows.Controls;
-using System.Windows.Input;
 using static Miviro.UniConfig.Enums;
 
 namespace Miviro.UniConfig.Configs.STX23A_LAN
@@ -43,11 +41,6 @@ namespace Miviro.UniConfig.Configs.STX23A_LAN
             {
                 return DeviceTypeEnum.STX23A_LAN;
             }
-        }
-
-        public void PreviewTextInputNumberLenght(TextBox obj, int length, TextCompositionEventArgs e)
-        {
-            PreviewTextInputNumberLenght(length, e);
         }
     }
 }
