@@ -228,12 +228,13 @@ namespace UniConfig.Tests
         }
 
         [Fact]
-        public void LanWritesTheSerialNumber()
+        public void BothWriteTheSerialNumber()
         {
+            foreach (STX23A_G2Configuration device in new STX23A_G2Configuration[] { STX23AConfiguration.Instance, STX23A_LANConfiguration.Instance })
             using (var pty = new PtyPair())
             using (var dev = new FrameDeviceStandIn(pty.PortB))
             {
-                var c = Join(STX23A_LANConfiguration.Instance, pty);
+                var c = Join(device, pty);
                 var seen = Statuses(c);
                 c.SerialNum = "654321";
                 c.SaveDeviceData();

@@ -51,6 +51,7 @@ namespace Miviro.UniConfig.Configs.STX23A
 
         private void SaveSerNumClick(object sender, RoutedEventArgs e)
         {
+            Configuration.SaveDeviceData();
         }
 
         private void ClearLogClick(object sender, RoutedEventArgs e)
