@@ -614,6 +614,7 @@ namespace Miviro.UniConfig.Configs.SXS26
             #region Error - device not connected
             else
             {
+                setSerNum = 0;
                 CommunicationStatus = CommunicationStatusEnum.Error;
             }
             #endregion
