@@ -624,8 +624,8 @@ namespace Miviro.UniConfig.Configs.SXS26new
 
                 fileSize = dataBuffer.Length;
 
-                // The tail part is added only when the remaining data is longer than one byte.
-                if (counter < fileSize - 1)
+                // The tail part is added whenever any data remains.
+                if (counter < fileSize)
                 {
                     this.AddPartToList(Shared.SubArray(dataBuffer, counter, fileSize - counter), packCounter);
                 }
