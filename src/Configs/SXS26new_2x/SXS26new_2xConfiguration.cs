@@ -617,9 +617,9 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                 }
 
                 limit = firmware.Length;
-                // The tail is added only when at least two bytes are left. Example: 1025 bytes
-                // give four full pages and a 1-byte tail, and that tail is not added.
-                if (offset < limit - 1)
+                // The tail is added whenever at least one byte is left. Example: 1025 bytes
+                // give four full pages and a 1-byte tail, and that tail is added.
+                if (offset < limit)
                 {
                     AddPartToList(Miviro.UniConfig.Shared.SubArray(firmware, offset, limit - offset), pageNumber);
                 }
