@@ -3263,7 +3263,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
 					byte[] objItem = System.Text.Encoding.GetEncoding(1250).GetBytes(Shared.ReplaceNonPrintableCharacters(SXS26new_iConfiguration.Instance.Objects[poz].CID, "")
 						+ Shared.ReplaceNonPrintableCharacters(SXS26new_iConfiguration.Instance.Objects[poz].Name, ""));
 					
-					objItem.CopyTo(buffer, index);
+					Array.Copy(objItem, 0, buffer, index, Math.Min(objItem.Length, cidObjItm.Length));
 				}
 
 				return true;
