@@ -538,9 +538,9 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
 
                 paketsCount = firmwareChecksum.Length;
 
-                // The tail is added only when at least two bytes remain. For 1000 bytes, full
+                // The tail is added whenever any bytes remain. For 1000 bytes, full
                 // packets start at 0, 256 and 512, and the tail is the last 232 bytes.
-                if (current < paketsCount - 1)
+                if (current < paketsCount)
                 {
                     this.AddPartToList(Shared.SubArray(firmwareChecksum, current, paketsCount - current), j);
                 }
