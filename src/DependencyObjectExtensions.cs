@@ -105,7 +105,7 @@ namespace Miviro.UniConfig
         }
 
         /// <summary>
-        /// Returns false when the row is not editing. Otherwise it raises a Return key-down event
+        /// Returns false when the row is not editing. Otherwise it raises an Escape key-down event
         /// from the first cell so the grid runs its normal end-of-edit handling.
         /// </summary>
         public static bool CancelEditingRow(this DataGridRow dataGrid)
@@ -119,7 +119,7 @@ namespace Miviro.UniConfig
             //read-only mode must be in cell
             Keyboard.Focus(cell);
             // raises RoutedEvent from cell
-            KeyEventArgs E = new KeyEventArgs(InputManager.Current.PrimaryKeyboardDevice, PresentationSource.FromDependencyObject(cell), Environment.ProcessorCount, Key.Return)
+            KeyEventArgs E = new KeyEventArgs(InputManager.Current.PrimaryKeyboardDevice, PresentationSource.FromDependencyObject(cell), Environment.ProcessorCount, Key.Escape)
             {
                 RoutedEvent = DataGrid.KeyDownEvent
             };
