@@ -3825,7 +3825,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                     !string.IsNullOrEmpty(JANUSConfiguration.Instance.Objects[poz].CID))
                 {
                     objBuf = System.Text.Encoding.GetEncoding(1250).GetBytes(JANUSConfiguration.Instance.Objects[poz].CID.ReplaceNonPrintableCharacters("") + JANUSConfiguration.Instance.Objects[poz].Name.ReplaceNonPrintableCharacters(""));
-                    objBuf.CopyTo(buffer, index);
+                    Array.Copy(objBuf, 0, buffer, index, Math.Min(objBuf.Length, 24));
                 }
                 return true;
             }

@@ -2590,7 +2590,10 @@ namespace Miviro.UniConfig.Configs.SXS26new
             {
                 var output = new byte[14];
                 if (!string.IsNullOrEmpty(SXS26newConfiguration.Instance.Objects[poz].Name) && !string.IsNullOrEmpty(SXS26newConfiguration.Instance.Objects[poz].CID))
-                    Encoding.GetEncoding(1250).GetBytes(Shared.Shared.ReplaceNonPrintableCharacters(SXS26newConfiguration.Instance.Objects[poz].CID, "") + Shared.Shared.ReplaceNonPrintableCharacters(SXS26newConfiguration.Instance.Objects[poz].Name, "")).CopyTo(buffer, index);
+                {
+                    byte[] objItem = Encoding.GetEncoding(1250).GetBytes(Shared.Shared.ReplaceNonPrintableCharacters(SXS26newConfiguration.Instance.Objects[poz].CID, "") + Shared.Shared.ReplaceNonPrintableCharacters(SXS26newConfiguration.Instance.Objects[poz].Name, ""));
+                    Array.Copy(objItem, 0, buffer, index, Math.Min(objItem.Length, output.Length));
+                }
                 return true;
             }
             catch

@@ -3285,7 +3285,8 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                 // CID and the name are non-empty; otherwise the slot stays zero.
                 if (!string.IsNullOrEmpty(SXS26new_2xConfiguration.Instance.Objects[poz].Name) && !string.IsNullOrEmpty(SXS26new_2xConfiguration.Instance.Objects[poz].CID))
                 {
-                    Encoding.GetEncoding(1250).GetBytes(Shared.ReplaceNonPrintableCharacters(SXS26new_2xConfiguration.Instance.Objects[poz].CID, string.Empty) + Shared.ReplaceNonPrintableCharacters(SXS26new_2xConfiguration.Instance.Objects[poz].Name, string.Empty)).CopyTo(buffer, index);
+                    byte[] objItem = Encoding.GetEncoding(1250).GetBytes(Shared.ReplaceNonPrintableCharacters(SXS26new_2xConfiguration.Instance.Objects[poz].CID, string.Empty) + Shared.ReplaceNonPrintableCharacters(SXS26new_2xConfiguration.Instance.Objects[poz].Name, string.Empty));
+                    Array.Copy(objItem, 0, buffer, index, Math.Min(objItem.Length, rowBuffer.Length));
                 }
                 return true;
             }
