@@ -234,6 +234,13 @@ namespace UniConfig.Tests
                 c.CommunicationStatus = CommunicationStatusEnum.Unknown;
                 Assert.Equal(new[] { CommunicationStatusEnum.Error }, Run(c.Upload));
                 Assert.DoesNotContain((byte)'U', device.Raw.Skip(heard));
+                // A serial number that found no device leaves the next upload a whole one.
+                c.CommunicationStatus = CommunicationStatusEnum.Unknown;
+                Assert.Equal(new[] { CommunicationStatusEnum.Error }, Run(c.SetSerNum));
+                device.Silent = false;
+                c.CommunicationStatus = CommunicationStatusEnum.Unknown;
+                Assert.Equal(new[] { CommunicationStatusEnum.Success }, Run(c.Upload));
+                Assert.Equal(Snapshot(), device.Lines.Where(l => !l.StartsWith("SERIAL")));
             }
         }
     }
