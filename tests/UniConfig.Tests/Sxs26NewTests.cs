@@ -189,15 +189,17 @@ namespace UniConfig.Tests
             System.Threading.Thread.Sleep(200);
         }
 
-        [Fact]
-        public void FlashSendsThePrefixAndTheFirmwareAfterTheSync()
+        [Theory]
+        [InlineData(1003)]
+        [InlineData(1028)] // four whole blocks and a tail of one byte
+        public void FlashSendsThePrefixAndTheFirmwareAfterTheSync(int length)
         {
             var dev = Connect();
-            var firmware = Enumerable.Range(0, 1003).Select(i => (byte)(i * 7)).ToArray();
+            var firmware = Enumerable.Range(0, length).Select(i => (byte)(i * 7)).ToArray();
             c.DefaultFlashFwCommunicationDelayMS = 5;
             c.Flash(new MemoryStream(firmware));
             dev.StartFlash();
-            var expected = Encoding.ASCII.GetBytes("aaa").Concat(firmware.Take(3)).Concat(new byte[] { 3, 0 }).Concat(firmware.Skip(3)).ToArray();
+            var expected = Encoding.ASCII.GetBytes("aaa").Concat(firmware.Take(3)).Concat(new byte[] { (byte)((length - 3) / 256), 0 }).Concat(firmware.Skip(3)).ToArray();
             Assert.True(dev.WaitFor(() => dev.Flashed.Length >= expected.Length), c.Log);
             Assert.Equal(expected, dev.Flashed);
             dev.SendText("FW 2.0 start\r\n");
