@@ -196,10 +196,12 @@ namespace UniConfig.Tests
             Assert.Equal(Encoding.ASCII.GetBytes("ABC123").Concat(new byte[14]), d[0].DeviceBlock);
         }
 
-        [Fact]
-        public void FlashSendsTheHeaderAndThePagesAfterTheBootLoaderAnswers()
+        [Theory]
+        [InlineData(1003)]
+        [InlineData(1028)] // four whole pages and a tail of one byte
+        public void FlashSendsTheHeaderAndThePagesAfterTheBootLoaderAnswers(int length)
         {
-            var firmware = Enumerable.Range(0, 1003).Select(i => (byte)(i * 7)).ToArray();
+            var firmware = Enumerable.Range(0, length).Select(i => (byte)(i * 7)).ToArray();
             Config.DefaultFlashFwCommunicationDelayMS = 5;
             var d = new FrameDeviceStandIn[1];
             Assert.Equal(CommunicationStatusEnum.Success, Serial(dev =>
@@ -207,10 +209,10 @@ namespace UniConfig.Tests
                 {
                     System.Threading.Thread.Sleep(300);
                     dev.StartFlash();
-                    dev.WaitFor(() => dev.Flashed.Length >= 1008);
+                    dev.WaitFor(() => dev.Flashed.Length >= length + 5);
                     dev.SendText("BOOT OK");
                 }).Start(), () => Config.Flash(new MemoryStream(firmware)), d));
-            var header = new byte[] { 0x61, 0x61, 0x61, firmware[0], firmware[1], firmware[2], 3, 0 };
+            var header = new byte[] { 0x61, 0x61, 0x61, firmware[0], firmware[1], firmware[2], (byte)((length - 3) / 256), 0 };
             Assert.Equal(header.Concat(firmware.Skip(3)), d[0].Flashed);
             Assert.Contains("BOOT OK", Config.Log);
         }
