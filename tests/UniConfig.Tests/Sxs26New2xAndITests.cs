@@ -112,6 +112,23 @@ namespace UniConfig.Tests
         }
 
         [Fact]
+        public void AnObjectLongerThanItsSlotIsCutToIt()
+        {
+            Config.Clear();
+            Set(Item(Config, "Objects", 0), "CID", "1234");
+            Set(Item(Config, "Objects", 0), "Name", "SKLAD A KANCELAR V PATRE");
+            Set(Item(Config, "Objects", 1), "CID", "");
+            Set(Item(Config, "Objects", 1), "Name", "");
+            var file = Temp(".bin");
+            using (var fs = new FileStream(file, FileMode.Create))
+                Assert.True(Config.SaveConfiguration(fs, FileTypes.BIN));
+            Assert.True(Config.Load(File.OpenRead(file), FileTypes.BIN));
+            File.Delete(file);
+            Assert.Contains("Objects[0].Name=SKLAD A KANCELAR V P\n", Snapshot());
+            Assert.Contains("Objects[1].CID=\n", Snapshot());
+        }
+
+        [Fact]
         public void FilesThatDoNotParseAreRefused()
         {
             var txt = Temp(".txt");
