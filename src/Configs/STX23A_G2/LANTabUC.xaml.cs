@@ -76,7 +76,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2 {
         private void tbCounterBackupCommunication_PreviewLostKeyboardFocus(object sender, System.Windows.Input.KeyboardFocusChangedEventArgs e) {
             int val;
 
-            if (Int32.TryParse(tbCounterActualCommunication.Text, out val)) {
+            if (Int32.TryParse(tbCounterBackupCommunication.Text, out val)) {
                 if ((val < 2 && val != 0) || val > 255) {
                     e.Handled = true;
                 }
@@ -86,7 +86,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2 {
         private void tbConnectionLost_PreviewLostKeyboardFocus(object sender, System.Windows.Input.KeyboardFocusChangedEventArgs e) {
             int val;
 
-            if (Int32.TryParse(tbCounterBackupCommunication.Text, out val)) {
+            if (Int32.TryParse(tbConnectionLost.Text, out val)) {
                 if (val < 4 || val > 255) {
                     e.Handled = true;
                 }

@@ -64,7 +64,7 @@ namespace Miviro.UniConfig.Configs.STX23A_LAN
         private void tbCounterBackupCommunication_PreviewLostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
             int val;
-            if (int.TryParse(tbCounterActualCommunication.Text, out val))
+            if (int.TryParse(tbCounterBackupCommunication.Text, out val))
             {
                 if (val != 0 && (val < 2 || val > 255))
                     e.Handled = true;
@@ -74,7 +74,7 @@ namespace Miviro.UniConfig.Configs.STX23A_LAN
         private void tbConnectionLost_PreviewLostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
             int val;
-            if (int.TryParse(tbCounterBackupCommunication.Text, out val))
+            if (int.TryParse(tbConnectionLost.Text, out val))
             {
                 if (val < 4 || val > 255)
                     e.Handled = true;
