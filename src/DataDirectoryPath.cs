@@ -151,8 +151,8 @@ namespace Miviro.UniConfig
         }
 
         /// <summary>
-        /// Init is rerun only when the flag is false. Passing true changes what
-        /// GetDataDirectoryProject returns, but the cached data directory stays as it was.
+        /// The system id is taken only when the flag is false. Init is rerun either way, so the
+        /// data directory follows GetDataDirectoryProject.
         /// </summary>
         public static void Set_isRadomnetApp(bool isRadomnetAppIn = true, string nonRadomnetSystemIdIn = "")
         {
@@ -161,8 +161,8 @@ namespace Miviro.UniConfig
             if(!isRadomnetApp)
             {
                 nonRadomnetSystemId = nonRadomnetSystemIdIn;
-                Init();
             }
+            Init();
         }
     }
 }

@@ -51,6 +51,17 @@ namespace UniConfig.Tests
         }
 
         [Fact]
+        public void ARadomnetStartMovesTheDataDirectory()
+        {
+            try
+            {
+                DataDirectoryPath.Set_isRadomnetApp();
+                Assert.StartsWith(DataDirectoryPath.GetDataDirectoryProject(), DataDirectoryPath.GetDataDirectory());
+            }
+            finally { DataDirectoryPath.Set_isRadomnetApp(false, systemId); }
+        }
+
+        [Fact]
         public void EveryDeviceLabelMapsBackToItsDevice()
         {
             var collection = Enums.GetDeviceTypeCollection();
