@@ -131,6 +131,7 @@ namespace UniConfig.Tests
         {
             SetValues();
             Cfg.Clear();
+            Assert.Equal("000000000000", Cfg.MACADDRESS);
             Assert.Equal(32, Cfg.Inputs.Count);
             Assert.Equal(4, Cfg.Channels.Count);
             Assert.All(Cfg.Inputs, i => Assert.True(i.IsChecked && i.State == 0));

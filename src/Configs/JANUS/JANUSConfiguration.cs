@@ -1763,7 +1763,7 @@ namespace Miviro.UniConfig.Configs.JANUS
 			}
 			set
 			{
-				if (macaddress != value)
+				if (MACADDRESS != value)
 				{
 					macaddress = value;
 					// Any value that is not exactly 12 characters becomes all zeros before it is

@@ -2738,7 +2738,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
             }
             set
             {
-                if (this.macaddress != value)
+                if (this.MACADDRESS != value)
                 {
                     this.macaddress = value;
 

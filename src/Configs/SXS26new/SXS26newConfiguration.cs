@@ -2185,7 +2185,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
 
             set
             {
-                if (this.macaddress != value)
+                if (this.MACADDRESS != value)
                 {
                     this.macaddress = value;
 

@@ -2091,7 +2091,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             }
             set
             {
-                if (macaddress != value)
+                if (MACADDRESS != value)
                 {
                     macaddress = value;
                     // Any value that is not exactly 12 characters becomes all zeros, so the

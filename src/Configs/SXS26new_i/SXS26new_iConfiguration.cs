@@ -1778,7 +1778,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
             }
             set
             {
-                if (this.macaddress != value)
+                if (this.MACADDRESS != value)
                 {
                     this.macaddress = value;
                     // Any value that is not exactly 12 characters becomes all zeros. The six
