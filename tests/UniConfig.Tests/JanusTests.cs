@@ -128,6 +128,10 @@ namespace UniConfig.Tests
             Assert.Contains("VERZE: JANUS 26.2", text);
             Assert.Contains("LANNETMASK: 8", text);
 
+            // A file loaded over edited settings gives the file's flags, not the edits.
+            Assert.True(LoadText("MODIFIKACE: 90003210\r\nTEST: 3\r\nSENDSTAV: 3\r\n"), Config.Log);
+            Assert.False(Config.EZS || Config.CRYPTED || Config.NOSENDINFO || Config.Contacts[0].SendState);
+
             Config.Clear();
             Assert.True(LoadText("MODIFIKACE: 80003210\r\nPIN: 1234\r\n+DIN1=DVERE: 1,PGM2\r\nCIDOBJ: 1000SKLAD;2000\r\nSENDSTAV: 13\r\n"), Config.Log);
             Assert.Equal(1234, Config.PIN);

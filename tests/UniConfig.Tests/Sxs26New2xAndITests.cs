@@ -109,6 +109,12 @@ namespace UniConfig.Tests
             Assert.True(Config.Load(File.OpenRead(file), type));
             Assert.Equal(expected, Snapshot());
             File.Delete(file);
+            if (type != FileTypes.TXT) return;
+            // A file loaded over edited settings gives the file's flags, not the edits.
+            Set(Item(Config, "Contacts", 0), "SendState", true);
+            Assert.True(Config.Load(new MemoryStream(Encoding.ASCII.GetBytes("MODIFIKACE: 90000000\r\nTEST: 24\r\nSENDSTAV: 2\r\n")), type));
+            foreach (var flag in new[] { "EZS", "CRYPTED", "NOSENDINFO", "Contacts[0].SendState" })
+                Assert.Contains(flag + "=False\n", Snapshot());
         }
 
         [Fact]

@@ -119,6 +119,11 @@ namespace UniConfig.Tests
                 using (var fs = File.OpenRead(path))
                     Assert.True(c.Load(fs, type));
                 AssertValues(type == FileTypes.TXT);
+                if (type != FileTypes.TXT) return;
+                // A file loaded over edited settings gives the file's flags, not the edits.
+                c.Contacts[0].SendState = true;
+                Assert.True(c.Load(new MemoryStream(Encoding.ASCII.GetBytes("MODIFIKACE: 90000000\r\nTEST: 24\r\nSENDSTAV: 2\r\n")), type));
+                Assert.False(c.EZS || c.NOSENDINFO || c.Contacts[0].SendState);
             }
             finally { File.Delete(path); }
         }

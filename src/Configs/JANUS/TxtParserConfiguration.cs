@@ -301,7 +301,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                             // The value must be exactly eight digits, read left to right. A bad
                             // digit returns false after the earlier positions have already been
                             // applied. Example "80003210": 8 inputs; EZS, CRYPTED and CENTRAL
-                            // untouched; backup path 2 = 3; backup path 1 = 2; main path = 1;
+                            // off; backup path 2 = 3; backup path 1 = 2; main path = 1;
                             // connection = 0.
                             if (values.Length == 8)
                             {
@@ -328,27 +328,24 @@ namespace Miviro.UniConfig.Configs.JANUS
                                             //SC1.1 - 1 znak: EZS
                                             case 1:
                                                 {
-                                                    // Only the digit 1 writes this flag. Any other digit
-                                                    // leaves it as it was. The same holds for CRYPTED
-                                                    // and CENTRAL.
-                                                    if (i == 1)
-                                                        JANUSConfiguration.Instance.EZS = true;
+                                                    // Only the digit 1 turns this flag on. Any other digit
+                                                    // turns it off. The same holds for CRYPTED and
+                                                    // CENTRAL.
+                                                    JANUSConfiguration.Instance.EZS = i == 1;
                                                     break;
                                                 }
 
                                             //SC1.2 - 1 znak: KRYPTOVÁNÍ
                                             case 2:
                                                 {
-                                                    if (i == 1)
-                                                        JANUSConfiguration.Instance.CRYPTED = true;
+                                                    JANUSConfiguration.Instance.CRYPTED = i == 1;
                                                     break;
                                                 }
 
                                             //SC1.3 - 1 znak: LITE-CENTRAL
                                             case 3:
                                                 {
-                                                    if (i == 1)
-                                                        JANUSConfiguration.Instance.CENTRAL = true;
+                                                    JANUSConfiguration.Instance.CENTRAL = i == 1;
                                                     break;
                                                 }
 
@@ -765,9 +762,9 @@ namespace Miviro.UniConfig.Configs.JANUS
                                 if (values.IndexOf('#') != -1 && values[0] == '#')
                                 {
                                     values = values.Substring(1, values.Length - 1).TrimStart(new char[] { ' ' }).Trim();
-                                    // Nothing in this parser sets NOSENDINFO back to false.
                                     JANUSConfiguration.Instance.NOSENDINFO = true;
                                 }
+                                else JANUSConfiguration.Instance.NOSENDINFO = false;
 
                                 // A number that does not parse leaves TEST unchanged, and the line
                                 // is still accepted.
@@ -1524,6 +1521,8 @@ namespace Miviro.UniConfig.Configs.JANUS
                                 // ignored. The eight-character limit is still checked first.
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
+                                    foreach (Contacts contact in JANUSConfiguration.Instance.Contacts)
+                                        contact.SendState = false;
                                     for (int i = 0; i < values.Length; i++)
                                     {
                                         char c = values[i];
@@ -1532,9 +1531,9 @@ namespace Miviro.UniConfig.Configs.JANUS
 
                                         // Each digit 1..8 sets SendState on Contacts[digit - 1].
                                         // "3457" marks Contacts[2], Contacts[3], Contacts[4] and
-                                        // Contacts[6]. Nothing here clears SendState. A 0 ends the
-                                        // line at once as accepted and ignores any digits after
-                                        // it. A 9 rejects the line. An empty value runs no
+                                        // Contacts[6]; the others have been cleared above. A 0 ends
+                                        // the line at once as accepted and ignores any digits
+                                        // after it. A 9 rejects the line. An empty value runs no
                                         // iterations and is accepted.
                                         if (n <= 8 && n > 0)
                                             JANUSConfiguration.Instance.Contacts[n - 1].SendState = true;

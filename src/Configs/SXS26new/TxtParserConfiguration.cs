@@ -274,31 +274,21 @@ namespace Miviro.UniConfig.Configs.SXS26new
 
                                             case 1: // EZS 1
                                                 {
-                                                    // Only a 1 changes the flag; any other digit leaves
-                                                    // it as it was. This code only ever sets EZS,
-                                                    // CRYPTED and CENTRAL to true.
-                                                    if (ic == 1)
-                                                    {
-                                                        SXS26newConfiguration.Instance.EZS = true;
-                                                    }
+                                                    // Only a 1 turns the flag on; any other digit turns
+                                                    // it off. The same holds for CRYPTED and CENTRAL.
+                                                    SXS26newConfiguration.Instance.EZS = ic == 1;
                                                 }
                                                 break;
 
                                             case 2: // crypted 1
                                                 {
-                                                    if (ic == 1)
-                                                    {
-                                                        SXS26newConfiguration.Instance.CRYPTED = true;
-                                                    }
+                                                    SXS26newConfiguration.Instance.CRYPTED = ic == 1;
                                                 }
                                                 break;
 
                                             case 3: // IP centrale 1
                                                 {
-                                                    if (ic == 1)
-                                                    {
-                                                        SXS26newConfiguration.Instance.CENTRAL = true;
-                                                    }
+                                                    SXS26newConfiguration.Instance.CENTRAL = ic == 1;
                                                 }
                                                 break;
 
@@ -663,10 +653,9 @@ namespace Miviro.UniConfig.Configs.SXS26new
                                 if (values.IndexOf('#') != -1 && values[0] == '#')
                                 {
                                     values = values.Substring(1, values.Length - 1).TrimStart(' ').Trim();
-                                    // NOSENDINFO is only set to true here; a TEST value without
-                                    // '#' leaves it as it was.
                                     SXS26newConfiguration.Instance.NOSENDINFO = true;
                                 }
+                                else SXS26newConfiguration.Instance.NOSENDINFO = false;
                                 // A value that is not a number leaves TEST unchanged, and the line
                                 // still succeeds.
                                 if (int.TryParse(values, out value))
@@ -1275,6 +1264,8 @@ namespace Miviro.UniConfig.Configs.SXS26new
                             {
                                 if (SXS26newConfiguration.Instance.Contacts != null && SXS26newConfiguration.Instance.Contacts.Count == 8)
                                 {
+                                    foreach (Contacts contact in SXS26newConfiguration.Instance.Contacts)
+                                        contact.SendState = false;
                                     for (int i = 0; i < values.Length; i++)
                                     {
                                         char c = values[i];
@@ -1285,10 +1276,9 @@ namespace Miviro.UniConfig.Configs.SXS26new
                                         // reaches the false branch. Example: "13X5" flags contacts
                                         // 1 and 3, and the "5" is never read.
                                         int.TryParse(c.ToString(), out ic);
-                                        // A digit d from 1 to 8 selects Contacts[d - 1]. SendState
-                                        // is only ever set to true here, so a contact missing from
-                                        // the string keeps its earlier state. Example: "135" flags
-                                        // Contacts[0], Contacts[2] and Contacts[4].
+                                        // A digit d from 1 to 8 selects Contacts[d - 1]. A contact
+                                        // missing from the string has been cleared above. Example:
+                                        // "135" flags Contacts[0], Contacts[2] and Contacts[4].
                                         if (ic <= 8 && ic > 0)
                                         {
                                             SXS26newConfiguration.Instance.Contacts[ic - 1].SendState = true;

@@ -274,7 +274,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                     case "MODIFIKACE":
                        // MODIFIKACE must be exactly eight decimal digits, one setting per
                        // position. Worked example: "91100123" passes the leading 9, sets EZS and
-                       // CRYPTED, and leaves CENTRAL as it was. It then sets SelectedPathBackup2 =
+                       // CRYPTED, and clears CENTRAL. It then sets SelectedPathBackup2 =
                        // 0, SelectedPathBackup1 = 1, SelectedPathMain = 2 and SelectedConnection =
                        // 3.
                        if(values.Length == 8)
@@ -299,25 +299,15 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                                             }
                                             break;
                                         case 1:
-                                            // Positions 1 to 3 can only switch a flag on. A 0
-                                            // leaves EZS, CRYPTED or CENTRAL at whatever value the
-                                            // instance already held.
-                                            if (v == 1)
-                                            {
-                                                SXS26new_2xConfiguration.Instance.EZS = true;
-                                            }
+                                            // Positions 1 to 3 switch EZS, CRYPTED and CENTRAL on
+                                            // for a 1 and off for any other digit.
+                                            SXS26new_2xConfiguration.Instance.EZS = v == 1;
                                             break;
                                         case 2: // kodování
-                                            if (v == 1)
-                                            {
-                                                SXS26new_2xConfiguration.Instance.CRYPTED = true;
-                                            }
+                                            SXS26new_2xConfiguration.Instance.CRYPTED = v == 1;
                                             break;
                                         case 3:  // modifikace centrály
-                                            if (v == 1)
-                                            {
-                                                SXS26new_2xConfiguration.Instance.CENTRAL = true;
-                                            }                                            
+                                            SXS26new_2xConfiguration.Instance.CENTRAL = v == 1;
                                             break;
                                         // Positions 4 to 7 are indices limited to 0..3; 4 to 9
                                         // reject the line. In the string, SelectedPathBackup2
@@ -731,9 +721,9 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                     case "TEST":
                         int vTest = 0;
                         // Up to four characters, counting an optional leading '#'. "#60" sets
-                        // NOSENDINFO and TEST = 60, while "60" sets only TEST. NOSENDINFO is only
-                        // ever set here, never cleared. A remainder that is not a number leaves
-                        // TEST unchanged, and the line still succeeds.
+                        // NOSENDINFO and TEST = 60, while "60" clears NOSENDINFO and sets TEST =
+                        // 60. A remainder that is not a number leaves TEST unchanged, and the line
+                        // still succeeds.
                         if (values.Length <= 4)
                         {
                             if ((values.IndexOf('#') != -1) && (values[0] == '#'))
@@ -742,6 +732,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                                 values = values.Substring(1,values.Length -1).TrimStart(' ').Trim();
                                 SXS26new_2xConfiguration.Instance.NOSENDINFO = true;
                             }
+                            else SXS26new_2xConfiguration.Instance.NOSENDINFO = false;
 
                             if (int.TryParse(values, out vTest))
                             {
@@ -1628,10 +1619,10 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                                 {
                                     // Each digit 1 to 8 names a contact and sets SendState on
                                     // Contacts[digit - 1]: "135" marks Contacts[0], Contacts[2]
-                                    // and Contacts[4]. SendState is only ever set here, never
-                                    // cleared, so contacts not listed keep their earlier value. An
-                                    // empty value skips the loop and the line is accepted
-                                    // unchanged.
+                                    // and Contacts[4]. Contacts not listed are cleared first, so
+                                    // an empty value clears them all.
+                                    foreach (Contacts contact in SXS26new_2xConfiguration.Instance.Contacts)
+                                        contact.SendState = false;
                                     for (int i = 0; i < values.Length; i++)
                                     {
                                         char ch = values[i];

@@ -269,8 +269,8 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                     case "MODIFIKACE":
                         // The value must be exactly eight characters, each a single decimal digit.
                         // A wrong length or a non-digit rejects the line. Worked example:
-                        // "91103210" passes the leading 9, switches on EZS and CRYPTED, leaves
-                        // CENTRAL as it was, and then stores 3 in SelectedPathBackup2, 2 in
+                        // "91103210" passes the leading 9, switches on EZS and CRYPTED, switches
+                        // off CENTRAL, and then stores 3 in SelectedPathBackup2, 2 in
                         // SelectedPathBackup1, 1 in SelectedPathMain and 0 in SelectedConnection.
                         if (values.Length == 8)
                         {
@@ -295,26 +295,15 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                                             }
                                             break;
                                         case 1:
-                                            // Positions 1 to 3 can only switch their flags on. A
-                                            // 0, or any digit other than 1, leaves EZS, CRYPTED
-                                            // and CENTRAL as they were, so loading onto settings
-                                            // with a flag already on cannot clear it.
-                                            if (number == 1)
-                                            {
-                                                SXS26new_iConfiguration.Instance.EZS = true;
-                                            }
+                                            // Positions 1 to 3 switch EZS, CRYPTED and CENTRAL on
+                                            // for a 1 and off for a 0 or any other digit.
+                                            SXS26new_iConfiguration.Instance.EZS = number == 1;
                                             break;
                                         case 2:
-                                            if (number == 1)
-                                            {
-                                                SXS26new_iConfiguration.Instance.CRYPTED = true;
-                                            }
+                                            SXS26new_iConfiguration.Instance.CRYPTED = number == 1;
                                             break;
                                         case 3:
-                                            if (number == 1)
-                                            {
-                                                SXS26new_iConfiguration.Instance.CENTRAL = true;
-                                            }
+                                            SXS26new_iConfiguration.Instance.CENTRAL = number == 1;
                                             break;
                                         // Positions 4 to 7 accept only 0 to 3. A single character
                                         // never parses to a negative number, so in practice this
@@ -693,11 +682,12 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         int cfgTest = 0;
                         if (values.Length <= 4)
                         {
-                            // A leading '#' is stripped and sets NOSENDINFO. Loading never clears
-                            // NOSENDINFO, so a file without the marker keeps an earlier true. The
+                            // A leading '#' is stripped and sets NOSENDINFO. A value without it
+                            // clears NOSENDINFO, so the flag follows the file. The
                             // four-character limit includes the '#': "#120" passes with TEST 120,
                             // while "#1200" fails. A '#' anywhere else, or any other non-number,
                             // leaves TEST unchanged and the line is still accepted.
+                            SXS26new_iConfiguration.Instance.NOSENDINFO = false;
                             if (values.IndexOf('#') != -1)
                             {
                                 if (values[0] == '#')
@@ -1404,11 +1394,12 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
                                 // Each digit from 1 to 8 sets SendState on Contacts[digit - 1].
-                                // Flags are only ever switched on here, so a contact that is
-                                // already marked stays marked when its digit is missing. Duplicate
-                                // digits do no harm. For example, "25" marks Contacts[1] and
-                                // Contacts[4]. An empty value skips the loop, and the line is
-                                // accepted with no change.
+                                // Every contact is cleared first, so one whose digit is missing
+                                // ends unmarked. Duplicate digits do no harm. For example, "25"
+                                // marks Contacts[1] and Contacts[4]. An empty value clears them
+                                // all.
+                                foreach (Contacts contact in SXS26new_iConfiguration.Instance.Contacts)
+                                    contact.SendState = false;
                                 for (int j = 0; j < values.Length; j++)
                                 {
                                     char c = values[j];
