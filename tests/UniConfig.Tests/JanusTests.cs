@@ -127,6 +127,10 @@ namespace UniConfig.Tests
             Assert.Equal(edited, Image());
             Assert.Contains("VERZE: JANUS 26.2", text);
             Assert.Contains("LANNETMASK: 8", text);
+            Assert.True(TxtParserConfiguration.GenerateCfgProperty(14, out string mask));
+            Config.LANNETMASK = Enums.SubnetMaskEnum.DefaultByClassIP;
+            Assert.True(TxtParserConfiguration.ParsingData(mask));
+            Assert.Equal(Enums.SubnetMaskEnum.M255_255_255_0, Config.LANNETMASK);
 
             // A file loaded over edited settings gives the file's flags, not the edits.
             Assert.True(LoadText("MODIFIKACE: 90003210\r\nTEST: 3\r\nSENDSTAV: 3\r\n"), Config.Log);

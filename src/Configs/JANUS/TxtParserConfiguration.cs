@@ -1845,7 +1845,7 @@ namespace Miviro.UniConfig.Configs.JANUS
 
                 case 14:
                     {
-                        result = "LANNETMASK" + " \"" + JANUSConfiguration.Instance.LANNETMASK + "\"";
+                        result = "LANNETMASK" + " \"" + (int)JANUSConfiguration.Instance.LANNETMASK + "\"";
                         break;
                     }
 

@@ -1542,7 +1542,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                     return true;
 
                 case 14:
-                    result = "LANNETMASK" + " " + "\"" + SXS26newConfiguration.Instance.LANNETMASK + "\"";
+                    result = "LANNETMASK" + " " + "\"" + (int)SXS26newConfiguration.Instance.LANNETMASK + "\"";
                     return true;
 
                 case 15:

@@ -1921,7 +1921,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                     result = string.Concat("IDCISLO" + " \"" + SXS26new_2xConfiguration.Instance.IDCISLO + "\"");
                     break;
                 case 14:
-                    result = string.Concat("LANNETMASK"+ " \"" + SXS26new_2xConfiguration.Instance.LANNETMASK + "\"");
+                    result = string.Concat("LANNETMASK"+ " \"" + (int)SXS26new_2xConfiguration.Instance.LANNETMASK + "\"");
                     break;
                 case 15:
                     result = string.Concat("LANZTRATA"+ " \"" + SXS26new_2xConfiguration.Instance.LANZTRATA + "\"");

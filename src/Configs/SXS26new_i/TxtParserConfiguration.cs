@@ -1652,7 +1652,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                     result = "IDCISLO" + " \"" + SXS26new_iConfiguration.Instance.IDCISLO + "\"";
                     break;
                 case 14:
-                    result = "LANNETMASK" + " \"" + SXS26new_iConfiguration.Instance.LANNETMASK + "\"";
+                    result = "LANNETMASK" + " \"" + (int)SXS26new_iConfiguration.Instance.LANNETMASK + "\"";
                     break;
                 case 15:
                     result = "LANZTRATA" + " \"" + SXS26new_iConfiguration.Instance.LANZTRATA + "\"";
