@@ -256,6 +256,9 @@ namespace UniConfig.Tests
                 Assert.False(Config.DeviceConnected);
                 Assert.False(ComPort.Instance.IsOpen());
             });
+            Config.Comm = "/nonexistent/port";
+            Config.Flash(new MemoryStream(new byte[300]));
+            Assert.False(Config.DeviceConnected);
         }
     }
 }

@@ -235,6 +235,9 @@ namespace UniConfig.Tests
                 Assert.Contains("opakování č: 5", Cfg.Log);
                 Assert.False(Cfg.DeviceConnected);
             }
+            Cfg.Comm = "/nonexistent/port";
+            Cfg.Flash(new MemoryStream(new byte[300]));
+            Assert.False(Cfg.DeviceConnected);
         }
 
         [Fact]

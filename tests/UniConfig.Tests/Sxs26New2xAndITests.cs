@@ -271,6 +271,9 @@ namespace UniConfig.Tests
             Assert.Equal(CommunicationStatusEnum.Error, Serial(d => d.Silent = true, Config.Download));
             Assert.False(Config.DeviceConnected);
             Assert.Contains("opakování č: 5", Config.Log);
+            Config.Comm = "/nonexistent/port";
+            Config.Flash(new MemoryStream(new byte[300]));
+            Assert.False(Config.DeviceConnected);
         }
     }
 

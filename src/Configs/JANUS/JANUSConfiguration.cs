@@ -622,6 +622,7 @@ namespace Miviro.UniConfig.Configs.JANUS
 			else
 			{
 				Log += "Nepodařilo se otevřít port " + Comm + "\r\n";
+				DeviceConnected = false;
 			}
 		}
 		/// <summary>

@@ -1394,6 +1394,7 @@ namespace Miviro.UniConfig.Configs.STX23A_G2
             else
             {
                 this.Log += "Nepodařilo se otevřít port " + Comm + "\r\n";
+                this.DeviceConnected = false;
             }
         }
 

@@ -783,6 +783,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
             else
             {
                 this.Log += "Nepodařilo se otevřít port " + Comm + "\r\n";
+                this.DeviceConnected = false;
             }
         }
 

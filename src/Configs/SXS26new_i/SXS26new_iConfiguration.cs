@@ -638,6 +638,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
             else
             {
                 this.Log = this.Log + "Nepodařilo se otevřít port " + this.Comm + "\r\n";
+                this.DeviceConnected = false;
             }
         }
 
