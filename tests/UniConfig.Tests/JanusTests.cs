@@ -35,11 +35,11 @@ namespace UniConfig.Tests
             c.PAPPRJM = "user"; c.PAPHESL = "heslo";
             c.CISLO1 = "420123456789"; c.SIT1 = 2; c.ADRESA1 = 5; c.SMSZALUDRZ = 100; c.NOSENDINFO = true; c.TEST = 3;
             c.Contacts[0].Name = "420777111222"; c.Contacts[0].SendState = true; c.Contacts[0].SelectedSMS = "12";
-            c.Contacts[2].SelectedInputs = "13"; c.Contacts[2].SelectedObjects = "2";
+            c.Contacts[2].SelectedInputs = "123456"; c.Contacts[2].SelectedObjects = "12345678";
             c.Inputs[0].Name = "DVERE"; c.Inputs[0].State = 1; c.Inputs[0].ProgramOutput = 2;
             c.Outputs[1].Name = "SIRENA"; c.Outputs[1].State = 2;
             c.Objects[1].CID = "2000"; c.Objects[1].Name = "SKLAD";
-            c.Zones[2].Description = "KUCHYN"; c.Codes[1].CID = "1234";
+            c.Zones[2].Description = "KUCHYN"; c.Codes[1].CID = "1234"; c.Codes[39].CID = "1400"; c.Codes[39].Description = "NOVY";
         }
 
         private static void Fresh()
@@ -133,7 +133,8 @@ namespace UniConfig.Tests
             Assert.Equal(Enums.SubnetMaskEnum.M255_255_255_0, Config.LANNETMASK);
 
             // A file loaded over edited settings gives the file's flags, not the edits.
-            Assert.True(LoadText("MODIFIKACE: 90003210\r\nTEST: 3\r\nSENDSTAV: 3\r\n"), Config.Log);
+            Assert.True(LoadText("MODIFIKACE: 90003210\r\nPIN: \r\nTEST: 3\r\nSENDSTAV: 3\r\n"), Config.Log);
+            Assert.Equal(0, Config.PIN);
             Assert.False(Config.EZS || Config.CRYPTED || Config.NOSENDINFO || Config.Contacts[0].SendState);
 
             Config.Clear();

@@ -48,6 +48,10 @@ namespace UniConfig.Tests
                 Put(c, "", p.Key, p.Value);
             Put(Item(c, "Contacts", 0), "Contacts[0].", "Name", "420777111222");
             Put(Item(c, "Contacts", 0), "Contacts[0].", "SelectedInputsBalanced", "12");
+            Put(Item(c, "Contacts", 0), "Contacts[0].", "SelectedInputs", "123456");
+            Put(Item(c, "Contacts", 0), "Contacts[0].", "SelectedObjects", "12345678");
+            Put(Item(c, "Codes", 39), "Codes[39].", "CID", "1400");
+            Put(Item(c, "Codes", 39), "Codes[39].", "Description", "NOVY");
             Put(Item(c, "Contacts", 1), "Contacts[1].", "SelectedSMS", "13");
             Put(Item(c, "Objects", 0), "Objects[0].", "CID", "1234");
             Put(Item(c, "Objects", 0), "Objects[0].", "Name", "GARAZ");
@@ -112,7 +116,7 @@ namespace UniConfig.Tests
             if (type != FileTypes.TXT) return;
             // A file loaded over edited settings gives the file's flags, not the edits.
             Set(Item(Config, "Contacts", 0), "SendState", true);
-            Assert.True(Config.Load(new MemoryStream(Encoding.ASCII.GetBytes("MODIFIKACE: 90000000\r\nTEST: 24\r\nSENDSTAV: 2\r\n")), type));
+            Assert.True(Config.Load(new MemoryStream(Encoding.ASCII.GetBytes("MODIFIKACE: 90000000\r\nPIN: \r\nTEST: 24\r\nSENDSTAV: 2\r\n")), type));
             foreach (var flag in new[] { "EZS", "CRYPTED", "NOSENDINFO", "Contacts[0].SendState" })
                 Assert.Contains(flag + "=False\n", Snapshot());
         }

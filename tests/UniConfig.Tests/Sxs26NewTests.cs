@@ -57,7 +57,7 @@ namespace UniConfig.Tests
         {
             c.PIN = 1234; c.HESLO = "TAJNE"; c.OBJEKT1 = 4321; c.IDCISLO = "1A2B";
             c.EZS = true; c.SelectedPathMain = 1; c.SelectedPathBackup1 = 2; c.SelectedConnection = 3;
-            c.Contacts[0].Name = "602123456"; c.Contacts[7].Name = "777000111"; c.Contacts[0].SelectedSMS = "13";
+            c.Contacts[0].Name = "602123456"; c.Contacts[7].Name = "777000111"; c.Contacts[0].SelectedSMS = "13"; c.Contacts[1].SelectedInputs = "123456";
             c.LANIPNET = "192.168.1.10"; c.LANPORTNET = 1502; c.LANDHCP = "STANICE"; c.LANGATE = "192.168.1.1";
             c.MACADDRESS = "A1B2C3D4E5F6"; c.LANUDR = 5; c.LANWAIT = 2; c.LANZALUDRZ = 100; c.LANZTRATA = 6;
             c.LANNETMASK = Enums.SubnetMaskEnum.M255_255_255_248;
@@ -66,6 +66,7 @@ namespace UniConfig.Tests
             c.Inputs[0].Name = "GARAZ"; c.Inputs[0].State = 1; c.Outputs[1].Name = "SIRENA"; c.Outputs[1].State = 2;
             c.InputsBalanced[2].Name = "DVERE";
             c.Objects[0].CID = "5678"; c.Codes[1].Description = "OHEN"; c.Zones[2].Description = "KUCHYNE";
+            c.Codes[39].CID = "1400"; c.Codes[39].Description = "NOVY";
         }
 
         // The text file has no MAC address and no balanced inputs.
@@ -122,7 +123,7 @@ namespace UniConfig.Tests
                 if (type != FileTypes.TXT) return;
                 // A file loaded over edited settings gives the file's flags, not the edits.
                 c.Contacts[0].SendState = true;
-                Assert.True(c.Load(new MemoryStream(Encoding.ASCII.GetBytes("MODIFIKACE: 90000000\r\nTEST: 24\r\nSENDSTAV: 2\r\n")), type));
+                Assert.True(c.Load(new MemoryStream(Encoding.ASCII.GetBytes("MODIFIKACE: 90000000\r\nPIN: \r\nTEST: 24\r\nSENDSTAV: 2\r\n")), type));
                 Assert.False(c.EZS || c.NOSENDINFO || c.Contacts[0].SendState);
             }
             finally { File.Delete(path); }

@@ -446,9 +446,9 @@ namespace Miviro.UniConfig.Configs.JANUS
                                 int pIN = 0;
                                 // PIN is stored as an int, so leading zeros are lost: "0123" is
                                 // kept as 123 and written back as "123". The eight-character limit
-                                // is checked first. An empty value fails the parse and rejects the
-                                // line.
-                                if (int.TryParse(values, out pIN))
+                                // is checked first. An empty value, as an empty PIN box saves, is
+                                // stored as 0.
+                                if (values.Length == 0 || int.TryParse(values, out pIN))
                                 {
                                     JANUSConfiguration.Instance.PIN = pIN;
                                 }
@@ -1023,7 +1023,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C1S":
                         {
-                            // C1S, C1I and C1O are stored as raw text with limits of 3, 5 and 4
+                            // C1S, C1I and C1O are stored as raw text with limits of 3, 6 and 8
                             // characters. Their content is not checked here. The same applies to
                             // C2 through C8.
                             if (values.Length <= 3)
@@ -1039,7 +1039,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C1I":
                         {
-                            if (values.Length <= 5)
+                            if (values.Length <= 6)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1053,7 +1053,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                     case "C1O":
 
                         {
-                            if (values.Length <= 4)
+                            if (values.Length <= 8)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1080,7 +1080,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C2I":
                         {
-                            if (values.Length <= 5)
+                            if (values.Length <= 6)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1094,7 +1094,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C2O":
                         {
-                            if (values.Length <= 4)
+                            if (values.Length <= 8)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1120,7 +1120,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C3I":
                         {
-                            if (values.Length <= 5)
+                            if (values.Length <= 6)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1133,7 +1133,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C3O":
                         {
-                            if (values.Length <= 4)
+                            if (values.Length <= 8)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1159,7 +1159,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C4I":
                         {
-                            if (values.Length <= 5)
+                            if (values.Length <= 6)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1172,7 +1172,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C4O":
                         {
-                            if (values.Length <= 4)
+                            if (values.Length <= 8)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1198,7 +1198,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C5I":
                         {
-                            if (values.Length <= 5)
+                            if (values.Length <= 6)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1211,7 +1211,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C5O":
                         {
-                            if (values.Length <= 4)
+                            if (values.Length <= 8)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1237,7 +1237,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C6I":
                         {
-                            if (values.Length <= 5)
+                            if (values.Length <= 6)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1250,7 +1250,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C6O":
                         {
-                            if (values.Length <= 4)
+                            if (values.Length <= 8)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1276,7 +1276,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C7I":
                         {
-                            if (values.Length <= 5)
+                            if (values.Length <= 6)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1289,7 +1289,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C7O":
                         {
-                            if (values.Length <= 4)
+                            if (values.Length <= 8)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1315,7 +1315,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C8I":
                         {
-                            if (values.Length <= 5)
+                            if (values.Length <= 6)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1328,7 +1328,7 @@ namespace Miviro.UniConfig.Configs.JANUS
                         }
                     case "C8O":
                         {
-                            if (values.Length <= 4)
+                            if (values.Length <= 8)
                             {
                                 if (JANUSConfiguration.Instance.Contacts != null && JANUSConfiguration.Instance.Contacts.Count == 8)
                                 {
@@ -1464,9 +1464,10 @@ namespace Miviro.UniConfig.Configs.JANUS
                             if (JANUSConfiguration.Instance.Codes != null && JANUSConfiguration.Instance.Codes.Count == 40)
                             {
                                 var tabText = values.Split(new char[] { ';' });
-                                // Up to 40 parts fill Codes[0..39] by position, and more parts
+                                // Up to 40 parts fill Codes[0..39] by position; a 41st part may
+                                // only be the empty one after the trailing ';', and more parts
                                 // reject the line. Empty parts leave their entries unchanged.
-                                if (tabText.Length <= 40)
+                                if (tabText.Length <= 41)
                                 {
                                     for (int i = 0; i < tabText.Length; i++)
                                     {

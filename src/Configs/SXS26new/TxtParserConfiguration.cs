@@ -374,7 +374,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                         if (values.Length <= 8)
                         {
                             int value = 0;
-                            if (int.TryParse(values, out value))
+                            if (values.Length == 0 || int.TryParse(values, out value))
                             {
                                 SXS26newConfiguration.Instance.PIN = value;
                             }
@@ -871,7 +871,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                         break;
 
                     case "C1I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26newConfiguration.Instance.Contacts != null && SXS26newConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -904,7 +904,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                         break;
 
                     case "C2I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26newConfiguration.Instance.Contacts != null && SXS26newConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -937,7 +937,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                         break;
 
                     case "C3I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26newConfiguration.Instance.Contacts != null && SXS26newConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -970,7 +970,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                         break;
 
                     case "C4I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26newConfiguration.Instance.Contacts != null && SXS26newConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1003,7 +1003,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                         break;
 
                     case "C5I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26newConfiguration.Instance.Contacts != null && SXS26newConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1036,7 +1036,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                         break;
 
                     case "C6I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26newConfiguration.Instance.Contacts != null && SXS26newConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1069,7 +1069,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                         break;
 
                     case "C7I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26newConfiguration.Instance.Contacts != null && SXS26newConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1102,7 +1102,7 @@ namespace Miviro.UniConfig.Configs.SXS26new
                         break;
 
                     case "C8I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26newConfiguration.Instance.Contacts != null && SXS26newConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1221,9 +1221,9 @@ namespace Miviro.UniConfig.Configs.SXS26new
                             if (SXS26newConfiguration.Instance.Codes != null && SXS26newConfiguration.Instance.Codes.Count == 40)
                             {
                                 string[] split = values.Split(new char[] { ';' });
-                                // Unlike CIDOBJ and CIDZONE, no extra part is allowed here, so
-                                // forty entries followed by a trailing ';' fail the line.
-                                if (split.Length <= 40)
+                                // As in CIDOBJ and CIDZONE, one extra part is allowed, so forty
+                                // entries followed by a trailing ';' pass.
+                                if (split.Length <= 41)
                                 {
                                     for (int i = 0; i < split.Length; i++)
                                     {

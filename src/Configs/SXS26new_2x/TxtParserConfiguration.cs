@@ -390,7 +390,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                         SXS26new_2xConfiguration.Instance.SerialNum = serialNum.ToString();
                         break;
                     // At most eight characters, and the text must be a valid int; an empty value
-                    // fails the parse and rejects the line. The PIN is kept as a number, so
+                    // is stored as 0. The PIN is kept as a number, so
                     // leading zeros do not survive: "0042" loads as 42 and is written back as
                     // "42".
                     case "PIN": // PIN
@@ -398,7 +398,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                         {
                             int testInt = 0;
 
-                            if (int.TryParse(values, out testInt))
+                            if (values.Length == 0 || int.TryParse(values, out testInt))
                             {
                                 SXS26new_2xConfiguration.Instance.PIN = testInt;
                             }
@@ -1046,7 +1046,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                        
                         break;
                     case "C1I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1063,7 +1063,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                     
                         break;
                     case "C1O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1096,7 +1096,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                       
                         break;
                     case "C2I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1113,7 +1113,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                      
                         break;
                     case "C2O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1146,7 +1146,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                       
                         break;
                     case "C3I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1163,7 +1163,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                      
                         break;
                     case "C3O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1196,7 +1196,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                       
                         break;
                     case "C4I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1213,7 +1213,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                        
                         break;
                     case "C4O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1246,7 +1246,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                       
                         break;
                     case "C5I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1263,7 +1263,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                        
                         break;
                     case "C5O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1296,7 +1296,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                        
                         break;
                     case "C6I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1313,7 +1313,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                     
                         break;
                     case "C6O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1346,7 +1346,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                        
                         break;
                     case "C7I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1363,7 +1363,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
 
                         break;
                     case "C7O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1397,7 +1397,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                       
                         break;
                     case "C8I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1414,7 +1414,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                         
                         break;
                     case "C8O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_2xConfiguration.Instance.Contacts != null)
                             {
@@ -1562,9 +1562,9 @@ namespace Miviro.UniConfig.Configs.SXS26new_2x
                                 if (SXS26new_2xConfiguration.Instance.Codes.Count == 40)
                                 {
                                     string[] items = values.Split(';');
-                                    // At most 40 pieces. Unlike CIDZONE, there is no room for an
-                                    // empty piece after a trailing ';' behind the fortieth entry.
-                                    if (items.Length <= 40)
+                                    // At most 40 pieces, and as in CIDZONE an empty piece after a
+                                    // trailing ';' behind the fortieth entry.
+                                    if (items.Length <= 41)
                                     {
                                         for (int i = 0; i < items.Length; i++)
                                         {

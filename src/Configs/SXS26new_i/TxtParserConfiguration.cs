@@ -391,12 +391,12 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                     case "PIN":
                         // The PIN is stored as a number, so leading zeros do not survive: "0042"
                         // loads as 42 and is saved back as "42". A leading sign is accepted, and
-                        // an empty value fails the line.
+                        // an empty value is stored as 0.
                         if (values.Length <= 8)
                         {
                             int pin = 0;
 
-                            if (int.TryParse(values, out pin))
+                            if (values.Length == 0 || int.TryParse(values, out pin))
                             {
                                 SXS26new_iConfiguration.Instance.PIN = pin;
                             }
@@ -931,7 +931,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                             return false;
                         }
                         break;
-                    // CnS, CnI and CnO fill Contacts[n - 1], with limits of 3, 5 and 4 characters.
+                    // CnS, CnI and CnO fill Contacts[n - 1], with limits of 3, 6 and 8 characters.
                     // The text is stored as given, and its characters are not checked.
                     case "C1S":
                         if (values.Length <= 3)
@@ -947,7 +947,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C1I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -960,7 +960,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C1O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -986,7 +986,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C2I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -999,7 +999,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C2O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1025,7 +1025,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C3I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1038,7 +1038,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C3O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1064,7 +1064,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C4I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1077,7 +1077,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C4O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1103,7 +1103,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C5I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1116,7 +1116,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C5O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1142,7 +1142,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C6I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1155,7 +1155,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C6O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1181,7 +1181,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C7I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1194,7 +1194,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C7O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1220,7 +1220,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C8I":
-                        if (values.Length <= 5)
+                        if (values.Length <= 6)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1233,7 +1233,7 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         }
                         break;
                     case "C8O":
-                        if (values.Length <= 4)
+                        if (values.Length <= 8)
                         {
                             if (SXS26new_iConfiguration.Instance.Contacts != null && SXS26new_iConfiguration.Instance.Contacts.Count == 8)
                             {
@@ -1346,11 +1346,11 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         break;
                     case "CIDTAB":
                         // Entries follow the same rules as CIDOBJ, over exactly 40 codes and at
-                        // most 40 parts. The part after the 4-character CID goes to Description.
+                        // most 41 parts, the last one empty after a trailing ';'. The part after the 4-character CID goes to Description.
                         if (SXS26new_iConfiguration.Instance.Codes != null && SXS26new_iConfiguration.Instance.Codes.Count == 40)
                         {
                             string[] codeArr = values.Split(';');
-                            if (codeArr.Length <= 40)
+                            if (codeArr.Length <= 41)
                             {
                                 for (int j = 0; j < codeArr.Length; j++)
                                 {
