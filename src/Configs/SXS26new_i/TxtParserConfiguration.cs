@@ -1346,7 +1346,8 @@ namespace Miviro.UniConfig.Configs.SXS26new_i
                         break;
                     case "CIDTAB":
                         // Entries follow the same rules as CIDOBJ, over exactly 40 codes and at
-                        // most 41 parts, the last one empty after a trailing ';'. The part after the 4-character CID goes to Description.
+                        // most 41 parts, the last one empty after a trailing ';'. The part after
+                        // the 4-character CID goes to Description.
                         if (SXS26new_iConfiguration.Instance.Codes != null && SXS26new_iConfiguration.Instance.Codes.Count == 40)
                         {
                             string[] codeArr = values.Split(';');
